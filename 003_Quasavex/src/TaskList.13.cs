@@ -10,11 +10,9 @@ namespace Quasavex
         {
         }
         /// <summary>
-        /// These delegate signatures match the AwayDialog and Timing event handlers, so a handler
+        /// These delegate signatures match the Timing event handlers, so a handler
         /// can be passed as a delegate of the matching type.
         /// </summary>
-        private delegate void AwayDialog_TimeCreatedInvoker(object sender, AwayDialog.TimeCreatedEventArgs e);
-        private delegate void AwayDialog_TimeModifiedInvoker(object sender, AwayDialog.TimeModifiedEventArgs e);
         private delegate void Timing_StartInvoker(object sender, Timing.StartEventArgs e);
         private delegate void Timing_StopInvoker(object sender, Timing.StopEventArgs e);
         private delegate void Timing_TickInvoker(object sender, Timing.TickEventArgs e);
