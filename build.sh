@@ -25,9 +25,6 @@ deps() {
 build() {
 	dotnet build "$ROOT/tests/Quasavex.Tests/Quasavex.Tests.csproj" -nologo -v q -clp:ErrorsOnly
 	dotnet build "$ROOT/003_Quasavex/Quasavex.csproj" -nologo -v q -clp:ErrorsOnly
-	if [ -f "$ROOT/stubs/ServiceStub/ServiceStub.csproj" ]; then
-		dotnet build "$ROOT/stubs/ServiceStub/ServiceStub.csproj" -nologo -v q -clp:ErrorsOnly
-	fi
 }
 
 run_tests() {

@@ -39,7 +39,7 @@ namespace Quasavex
 				{
 					var update = UpdatesToDownload[0];
 					UpdatesToDownload.RemoveAt(0);
-					var req = (HttpWebRequest)WebRequest.Create("https://updates.example/Update/Grindstone2Update-" + update + (Core.Config.TargetUpdateManifest != null ? "-" + Core.Config.TargetUpdateManifest : "") + ".exe");
+					var req = (HttpWebRequest)WebRequest.Create(Lib.VendorUrl("https://updates.example/Update/Grindstone2Update-" + update + (Core.Config.TargetUpdateManifest != null ? "-" + Core.Config.TargetUpdateManifest : "") + ".exe"));
 					req.UserAgent = "Grindstone 2 (Windows Desktop)";
 					var path = Lib.ApplicationDataPath + "\\Grindstone2-" + update + (Core.Config.TargetUpdateManifest != null ? "-" + Core.Config.TargetUpdateManifest : "") + ".exe";
 					using (var resp = (HttpWebResponse)req.GetResponse())
@@ -170,7 +170,7 @@ namespace Quasavex
 		{
 			try
 			{
-				var manifest = (UpdateManifest)Lib.LoadObject("https://updates.example/Update/Grindstone2" + (Core.Config.TargetUpdateManifest != null ? "-" + Core.Config.TargetUpdateManifest : "") + ".xml", typeof(UpdateManifest));
+				var manifest = (UpdateManifest)Lib.LoadObject(Lib.VendorUrl("https://updates.example/Update/Grindstone2" + (Core.Config.TargetUpdateManifest != null ? "-" + Core.Config.TargetUpdateManifest : "") + ".xml"), typeof(UpdateManifest));
 				return manifest.Components.Select(c => c.Name).ToArray();
 			}
 			catch { return null; }
@@ -193,7 +193,7 @@ namespace Quasavex
 		{
 			try
 			{
-				var client = new ServiceClient<IGrindstone2>("https://updates.example/API/Grindstone2.aspx");
+				var client = new ServiceClient<IGrindstone2>(Lib.VendorUrl("https://updates.example/API/Grindstone2.aspx"));
 				if (Core.Config != null && Core.Config.StatReportEnabled)
 					client.Invoke(svc => svc.SubmitUsageStats2(Core.Config.StatIdentifier,
 					                                        Environment.OSVersion.VersionString,
@@ -213,7 +213,7 @@ namespace Quasavex
 			catch { }
 			try
 			{
-				var update = (UpdateManifest)Lib.LoadObject("https://updates.example/Update/Grindstone2" + (Core.Config.TargetUpdateManifest != null ? "-" + Core.Config.TargetUpdateManifest : "") + ".xml", typeof(UpdateManifest));
+				var update = (UpdateManifest)Lib.LoadObject(Lib.VendorUrl("https://updates.example/Update/Grindstone2" + (Core.Config.TargetUpdateManifest != null ? "-" + Core.Config.TargetUpdateManifest : "") + ".xml"), typeof(UpdateManifest));
 				ManifestUnavailable = false;
 				return update.IsNewerThan(Core.UpdateManifest);
 			}

@@ -703,6 +703,10 @@ namespace Quasavex
         }
         private static int Shutdown()
         {
+            // Mono's Application.Exit disposes every form, the hidden Splash too; the shutdown
+            // status then goes to a new one.
+            if (Splash.IsDisposed)
+                (Splash = new Splash()).Show();
             Splash.Invoke((MethodInvoker)delegate
             {
                 Splash.Text = "Grindstone is shutting down";
@@ -1079,12 +1083,17 @@ namespace Quasavex
             // This limits each Windows session to one instance per major version, while other
             // users' sessions get their own port.
             properties["portName"] = Application.ProductName + " " + Lib.MajorVersion + " " + sessionId;
-            // Only the current user's account may connect to the port.
-            properties["authorizedGroup"] = System.Security.Principal.WindowsIdentity.GetCurrent().User.Translate(typeof(System.Security.Principal.NTAccount)).Value;
+            // Only the current user's account may connect to the port. Mono has no Windows
+            // accounts (its socket is the user's own file), so the property is Windows-only.
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                properties["authorizedGroup"] = System.Security.Principal.WindowsIdentity.GetCurrent().User.Translate(typeof(System.Security.Principal.NTAccount)).Value;
             BinaryServerFormatterSinkProvider serverProvider = new BinaryServerFormatterSinkProvider();
             // Low filter level limits which types the server will deserialize from clients.
             serverProvider.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Low;
-            return new IpcChannel(properties, new BinaryClientFormatterSinkProvider(), serverProvider);
+            // Mono reports a port already in use from the constructor, wrapped; Main expects it
+            // as the RemotingException that Windows throws.
+            try { return new IpcChannel(properties, new BinaryClientFormatterSinkProvider(), serverProvider); }
+            catch (System.Reflection.TargetInvocationException ex) { throw new RemotingException(ex.InnerException.Message, ex); }
         }
         private static int AutoBackupRestoreIndex = 0;
         public static int MinimumShutdownThreads = 1;

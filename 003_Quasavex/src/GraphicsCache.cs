@@ -110,6 +110,15 @@ namespace Quasavex
         public static Bitmap WarningBack;
 
         /// <summary>
+        /// Image.FromFile as LoadFromDisk calls it, with the path's backslashes turned into this
+        /// system's separator: under Mono the image decoder opens the path as given.
+        /// </summary>
+        private static class Image
+        {
+            public static System.Drawing.Image FromFile(string filename) => System.Drawing.Image.FromFile(filename.Replace('\\', System.IO.Path.DirectorySeparatorChar));
+        }
+
+        /// <summary>
         /// Loads every picture in the Graphics folder under Lib.ApplicationBinariesPath into the
         /// static fields. Call it once, before any window reads a field. Until then every field is
         /// null. If one file is missing, Image.FromFile throws FileNotFoundException. If a file

@@ -235,7 +235,8 @@ namespace Quasavex {
             // custom font off restores DS-Digital from Core.Fonts. Single throws if that family is
             // absent.
             if (selectTimerCustomFont.Enabled = timerCustomFont.Checked) timerExample.Font = new Font("Arial", 20);
-            else timerExample.Font = new Font(Core.Fonts.Families.Where(f => f.Name == "DS-Digital").Take(1).Single(), 20, FontStyle.Bold);
+            // By name, as in Stopwatch.SizeControls, since Mono cannot measure a private family's font.
+            else timerExample.Font = new Font(Core.Fonts.Families.Where(f => f.Name == "DS-Digital").Take(1).Single().Name, 20, FontStyle.Bold);
         }
 
         private void selectTimerCustomFont_Click(object sender, EventArgs e) {

@@ -21,6 +21,10 @@ namespace Quasavex
         private Button print;
         private Button cancel;
         private Panel panel1;
+        /// <summary>
+        /// The page built on load, kept because the WebBrowser may not read its document back.
+        /// </summary>
+        private string report;
 
         public PrintableTaskPane()
         {
@@ -402,7 +406,7 @@ namespace Quasavex
                       "</body>\r\n" +
                       "</html>");
 
-            webBrowser.DocumentText = sb.ToString();
+            webBrowser.DocumentText = report = sb.ToString();
         }
 
         /// <summary>
@@ -440,6 +444,7 @@ namespace Quasavex
 
         private void print_Click(object sender, EventArgs e)
         {
+            if (webBrowser.Document == null) { WebBrowserFallback.Print(report); this.Close(); return; }
             // Internet Explorer's page setup values supply the header and footer that the
             // WebBrowser control prints. They are replaced with a space for this print and put
             // back afterwards. If the key does not exist, nothing is changed.

@@ -946,10 +946,10 @@ namespace Quasavex
             for (var i = 0; i < taskCount; i++)
             {
                 var task = tasks[i];
-                var customValues = new List<CustomValue>();
+                var customValues = new List<Caltevan.Client.Synchronization.CustomValue>();
                 foreach (var customField in CustomFields.Where(cf => cf.TaskForceId.HasValue))
                 {
-                    customValues.Add(new CustomValue()
+                    customValues.Add(new Caltevan.Client.Synchronization.CustomValue()
                     {
                         CustomFieldId = customField.TaskForceId.Value,
                         Value = task.CustomValues.Any(cv => cv.Key.Trim().ToLower() == customField.Name.Trim().ToLower()) && !task.CustomValues.First(cv => cv.Key.Trim().ToLower() == customField.Name.Trim().ToLower()).Value.IsNullOrWhitespace() ? task.CustomValues.First(cv => cv.Key.Trim().ToLower() == customField.Name.Trim().ToLower()).Value.Trim() : ""
@@ -1140,10 +1140,10 @@ namespace Quasavex
                         Name = task.Name,
                         Notes = task.Notes
                     };
-                    var customValues = new List<CustomValue>();
+                    var customValues = new List<Caltevan.Client.Synchronization.CustomValue>();
                     foreach (var customField in CustomFields.Where(cf => cf.TaskForceId.HasValue))
                     {
-                        customValues.Add(new CustomValue()
+                        customValues.Add(new Caltevan.Client.Synchronization.CustomValue()
                         {
                             CustomFieldId = customField.TaskForceId.Value,
                             Value = task.CustomValues.Any(cv => cv.Key.Trim().ToLower() == customField.Name.Trim().ToLower()) && !task.CustomValues.First(cv => cv.Key.Trim().ToLower() == customField.Name.Trim().ToLower()).Value.IsNullOrWhitespace() ? task.CustomValues.First(cv => cv.Key.Trim().ToLower() == customField.Name.Trim().ToLower()).Value.Trim() : ""

@@ -354,7 +354,7 @@ namespace Quasavex
       {
         var listViewItem = customFields.SelectedItems[0];
         listViewItem.Text = customField.Name;
-        listViewItem.SubItems[1].Text = customField.Description.Replace('\n', ' ').Trim();
+        listViewItem.SubItems[1].Text = (customField.Description ?? "").Replace('\n', ' ').Trim();
       }
     }
 

@@ -1,4 +1,3 @@
-using Scaffold.Xml;
 
 namespace Quasavex
 {

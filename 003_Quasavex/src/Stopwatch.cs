@@ -404,7 +404,8 @@ namespace Quasavex {
 
                 if (!Core.ResourceDamage && Core.Config.TimerFont == null) {
                     var fontFamily = Core.Fonts.Families.Where(f => f.Name == "DS-Digital").Take(1).Single();
-			        currentTime.Font = new Font(fontFamily, 10F, FontStyle.Bold);
+			        // Made by name: Mono's libgdiplus cannot measure a font built on a private family.
+			        currentTime.Font = new Font(fontFamily.Name, 10F, FontStyle.Bold);
                 } else {
 			        currentTime.Font = new Font(Core.Config.TimerFont, 10F);
                 }

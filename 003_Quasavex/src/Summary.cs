@@ -53,6 +53,7 @@ namespace Quasavex
 
         private void copy_Click(object sender, EventArgs e)
         {
+            if (this.browser.Document == null) { WebBrowserFallback.Copy(this.GenerateReport(true)); return; }
             // The whole page is selected and copied, then unselected so the view is not left
             // highlighted.
             this.browser.Document.ExecCommand("SelectAll", false, null);
@@ -615,6 +616,7 @@ namespace Quasavex
 
         private void print_Click(object sender, EventArgs e)
         {
+            if (this.browser.Document == null) { WebBrowserFallback.Print(this.GenerateReport(true)); return; }
             // The Internet Explorer page setup header and footer under HKCU are set to a single
             // space while the print dialog runs, so the printed page carries no browser header or
             // footer. The values that existed before are then put back. If the key is missing,

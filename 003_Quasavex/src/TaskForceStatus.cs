@@ -459,7 +459,7 @@ namespace Quasavex
                                     Name = tfTask.Name,
                                     Notes = tfTask.Notes
                                 };
-                                foreach ( CustomValue customValue in tfTask.CustomValues )
+                                foreach ( Caltevan.Client.Synchronization.CustomValue customValue in tfTask.CustomValues )
                                     task.CustomValues.Add( cfids[ customValue.CustomFieldId ], customValue.Value );
                                 task.ResetTaskForceValues( previousTfCustomFields );
                                 // Times are matched to their task by TaskId. Value throws when a

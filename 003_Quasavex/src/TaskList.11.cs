@@ -198,7 +198,7 @@ namespace Quasavex
         {
             try
             {
-                var executableFileInfos = SearchRemovableDrives(ProcessDialog.Window, "Grindstone 2.exe");
+                var executableFileInfos = SearchRemovableDrives(ProcessDialog.Window, Path.GetFileName(Application.ExecutablePath));
                 if (executableFileInfos.Count == 0)
                 {
                     ProcessDialog.Window.ChangeStatus("Traveling installation scan failed.");

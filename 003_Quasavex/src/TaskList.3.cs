@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.OleDb;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
@@ -13,8 +12,6 @@ using System.Timers;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using System.Xml.Serialization;
-using Quasavex.DataSets;
-using Quasavex.DataSets.TasksExchangeTableAdapters;
 
 namespace Quasavex {
 	/// <summary>

@@ -4,11 +4,10 @@ using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 
-using Valdeno.Client.Grindstone2;
 
 using F = System.Windows.Forms.Design;
 
-using LinqTask = Valdeno.Client.Grindstone2.Task;
+using LinqTask = Quasavex.Task;
 
 namespace Quasavex
 {

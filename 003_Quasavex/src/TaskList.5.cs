@@ -8,11 +8,7 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using Quasavex.CommandContinuum;
-using Quasavex.Rates;
-using QuasavexXmlSerialization;
 using Microsoft.Win32;
-using Valdeno.Client.Grindstone2;
 
 // This is the Task List, the main window in Grindstone. 
 

@@ -6,12 +6,8 @@ using System.Drawing;
 using System.Data;
 using System.Globalization;
 using System.Web;
-using DotNetOpenAuth;
-using DotNetOpenAuth.OAuth;
 using Caltevan.Client;
 using Caltevan.Client.Synchronization;
-using Microsoft.Reporting.WinForms;
-using Scaffold;
 
 namespace Quasavex
 {

@@ -7,7 +7,6 @@ using System.IO;
 using System.Linq;
 using System.Runtime.Remoting.Channels;
 using System.Windows.Forms;
-using Quasavex.Properties;
 
 namespace Quasavex
 {

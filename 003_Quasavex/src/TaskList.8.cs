@@ -4,11 +4,7 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using miO.Windows.Forms;
 using PieChart;
-using Valdeno.Grindstone2.Client;
-using Valdeno.Grindstone2.Data.Client;
-using Valdeno.Grindstone2.Synchronization;
 using Caltevan.Client.Synchronization;
 
 namespace Quasavex
@@ -202,8 +198,10 @@ namespace Quasavex
 			{
 				unsubmittedTimeWarning.Visible = Core.Config.TaskForceSubmissionRibbon && Core.Config.GetActiveProfile().ContainsTimeUnsubmittedToTaskForce();
 				// The ribbon changes height when shown or hidden, so the tool strip is
-				// repositioned under the menu.
+				// repositioned under the menu, and the ribbon under the tool strip (Mono's tool
+				// strip panel keeps the places it is given).
 				topToolStrip.Top = menuStrip.Height;
+				unsubmittedTimeWarning.Top = topToolStrip.Bottom;
 			}
 			catch (NullReferenceException)
 			{ }

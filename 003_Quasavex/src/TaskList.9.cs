@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
-using Valdeno.Grindstone.Reports;
-using Quasavex.TaskViewColumns;
 
 namespace Quasavex
 {

@@ -698,7 +698,7 @@ namespace Quasavex
             this.taskListView.SmallImageList = this.smallImageList;
             this.taskListView.TabIndex = 2;
             this.taskListView.UseCompatibleStateImageBehavior = false;
-            this.taskListView.View = View.Details;
+            this.taskListView.View = System.Windows.Forms.View.Details;
             this.taskListView.AfterLabelEdit += new System.Windows.Forms.LabelEditEventHandler(this.taskListView_AfterLabelEdit);
             this.taskListView.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.taskListView_ColumnClick);
             this.taskListView.ColumnReordered += new System.Windows.Forms.ColumnReorderedEventHandler(this.taskListView_ColumnReordered);
@@ -739,7 +739,7 @@ namespace Quasavex
             this.timeListView.SmallImageList = this.extendedImageList;
             this.timeListView.TabIndex = 4;
             this.timeListView.UseCompatibleStateImageBehavior = false;
-            this.timeListView.View = View.Details;
+            this.timeListView.View = System.Windows.Forms.View.Details;
             this.timeListView.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.timeListView_ColumnClick);
             this.timeListView.DrawColumnHeader += new System.Windows.Forms.DrawListViewColumnHeaderEventHandler(this.timeListView_DrawColumnHeader);
             this.timeListView.DrawItem += new System.Windows.Forms.DrawListViewItemEventHandler(this.timeListView_DrawItem);

@@ -1,6 +1,3 @@
-using Quasavex.Grindstone2;
-using Quasavex.Useful;
-using Scaffold.Client.Plumbing;
 using Microsoft.Win32;
 using PieChart;
 using System.ComponentModel;

@@ -1451,7 +1451,7 @@ namespace Quasavex
             this.taskListView.SmallImageList = this.smallImageList;
             this.taskListView.TabIndex = 0;
             this.taskListView.UseCompatibleStateImageBehavior = false;
-            this.taskListView.View = View.Details;
+            this.taskListView.View = System.Windows.Forms.View.Details;
             this.taskListView.ColumnClick += new ColumnClickEventHandler(this.taskListView_ColumnClick);
             this.taskListView.MouseMove += new MouseEventHandler(this.taskListView_MouseMove);
             this.taskListView.KeyPress += new KeyPressEventHandler(this.taskListView_KeyPress);

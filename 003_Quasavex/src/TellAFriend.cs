@@ -63,7 +63,7 @@ namespace Quasavex {
 					process.Text = "Please Wait...";
 					process.ChangeStatus("Sending e-mails to your friends...");
 					process.Shown += delegate(object sender, EventArgs e) {
-						new Scaffold.Client.ServiceClient<Valdeno.Client.IGrindstone2>("https://www.valdeno.com/API/Grindstone2.aspx").AsyncInvoke(svc => svc.TellAFriend(wnd.fromEmail.Text.Trim(), wnd.fromEmail.Text.Trim(), toEmailList.ToArray(), wnd.subject.Text, wnd.customMessage.Text.Trim()), (bool success) => {
+						new Scaffold.Client.ServiceClient<Valdeno.Client.IGrindstone2>(Lib.VendorUrl("https://www.valdeno.com/API/Grindstone2.aspx")).AsyncInvoke(svc => svc.TellAFriend(wnd.fromName.Text.Trim(), wnd.fromEmail.Text.Trim(), toEmailList.ToArray(), wnd.subject.Text, wnd.customMessage.Text.Trim()), (bool success) => {
 							if (success)
 								InfoDialog.ShowDialog(process, "Tell A Friend Transmission Complete", "Your friends should receive your e-mail shortly. Thanks again for helping to get the word out about Grindstone!");
 							else

@@ -33,6 +33,17 @@ namespace Quasavex
         private Button export;
         private SaveFileDialog exportFileDialog;
         private Button deselectBlankLines;
+        /// <summary>
+        /// The page last built by RefreshReport, which the HTML export writes (the WebBrowser
+        /// may not read its document back).
+        /// </summary>
+        private string report;
+
+        /// <summary>
+        /// The classic timesheet (class Timesheet) is this window delineated by task and rounded
+        /// to hundredths, without those choices and without touching the saved rounding.
+        /// </summary>
+        protected virtual bool Classic { get { return false; } }
 
 		public TimesheetEx()
 		{
@@ -51,7 +62,8 @@ namespace Quasavex
             breakdownBy.SelectedIndex = 0;
             // The rounding item order must match the TimesheetExRounding enum order, since the
             // index is cast straight to and from it.
-            rounding.SelectedIndex = (int)Core.Config.TimesheetExRounding;
+            rounding.SelectedIndex = Classic ? 0 : (int)Core.Config.TimesheetExRounding;
+            label1.Visible = breakdownBy.Visible = label2.Visible = rounding.Visible = !Classic;
 
 			// Register as a report and listen for refresh requests.
 			++Core.SelectionExchange.ActiveReports;
@@ -111,7 +123,8 @@ namespace Quasavex
 
         private void rounding_SelectedIndexChanged(object sender, EventArgs e)
         {
-            Core.Config.TimesheetExRounding = (TimesheetExRounding)rounding.SelectedIndex;
+            if (!Classic)
+                Core.Config.TimesheetExRounding = (TimesheetExRounding)rounding.SelectedIndex;
             RefreshReport();
         }
 
@@ -307,7 +320,7 @@ namespace Quasavex
                     html.Append(string.Format(@"<td class=""last hours"">{0:" + r + @"}</td>", tHours));
                     html.Append("</tr>");
                 }
-                html.Append(@"<tr><th class=""first"" colspan=""{0}"">Day Total</td>");
+                html.Append(@"<tr><th class=""first"">Day Total</td>");
                 altRow = true;
                 for (DateTime date = Core.SelectionExchange.StartDate.Date; date <= Core.SelectionExchange.EndDate.Date; date = date.AddDays(1.0))
                     html.Append(string.Format(@"<th class=""{1} hours"">{0:" + r + "}</td>", fHours.ContainsKey(date) ? fHours[date] : 0.0, (altRow = !altRow) ? "even" : "odd"));
@@ -339,7 +352,7 @@ namespace Quasavex
                     html.Append(string.Format(@"<td class=""last hours"">{0:" + r + @"}</td>", tHours));
                     html.Append("</tr>");
                 }
-                html.Append(@"<tr><th class=""first"" colspan=""{0}"">Day Total</td>");
+                html.Append(@"<tr><th class=""first"">Day Total</td>");
                 altRow = true;
                 for (DateTime date = Core.SelectionExchange.StartDate.Date; date <= Core.SelectionExchange.EndDate.Date; date = date.AddDays(1.0))
                     html.Append(string.Format(@"<th class=""{1} hours"">{0:" + r + "}</td>", fHours.ContainsKey(date) ? fHours[date] : 0.0, (altRow = !altRow) ? "even" : "odd"));
@@ -350,7 +363,7 @@ namespace Quasavex
 </body>
 </html>");
 
-			webBrowser.DocumentText = html.ToString();
+			webBrowser.DocumentText = report = html.ToString();
 		}
 
         private Dictionary<Task, Dictionary<DateTime, double>> GetData()
@@ -407,6 +420,7 @@ namespace Quasavex
 
         private void copy_Click(object sender, EventArgs e)
         {
+            if (webBrowser.Document == null) { WebBrowserFallback.Copy(report); return; }
             // Selecting everything copies the whole rendered table, and unselecting afterwards
             // leaves no visible highlight.
             webBrowser.Document.ExecCommand("SelectAll", false, null);
@@ -416,6 +430,7 @@ namespace Quasavex
 
         private void print_Click(object sender, EventArgs e)
         {
+            if (webBrowser.Document == null) { WebBrowserFallback.Print(report); return; }
             // The WebBrowser control prints using Internet Explorer's page setup. The header and
             // footer are set to a space for this print, so the page carries no browser header or
             // footer, and the previous values are written back afterwards.
@@ -586,7 +601,7 @@ namespace Quasavex
                     {
                         // This writes the most recently rendered report, not a new one.
                         using (var outputFile = new System.IO.StreamWriter(exportFileDialog.FileName))
-                            outputFile.Write(webBrowser.DocumentText);
+                            outputFile.Write(report);
 
                         InfoDialog.ShowDialog(this, "Save Timesheet", "File successfully saved.");
                     }
