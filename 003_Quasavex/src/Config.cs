@@ -38,11 +38,8 @@ namespace Quasavex
         #endregion
 
         #region Profiles
-        /// <summary>
-        /// A new user starts with one default profile; a loaded file replaces the list.
-        /// </summary>
         [XmlIgnore]
-        public List<Profile> Profiles = new List<Profile> { Profile.CreateWithDefaults("Default") };
+        public List<Profile> Profiles = new List<Profile>();
         [XmlElement("profile")]
         public Profile[] ProfilesXml
         {
@@ -347,8 +344,8 @@ namespace Quasavex
         /// Looks for damage that a damaged file or an older build can leave and repairs it in
         /// memory: missing lists and names, names used twice, a task held twice, a time entry
         /// held by two tasks, entries that end before they start, custom values without a name,
-        /// and an active profile that does not exist. Returns false when anything was repaired,
-        /// so the caller can ask before saving the repair.
+        /// no profile at all, and an active profile that does not exist. Returns false when
+        /// anything was repaired, so the caller can ask before saving the repair.
         /// </summary>
         public bool VerifyDataIntegrity()
         {
@@ -356,6 +353,12 @@ namespace Quasavex
             Action damage = () => intact = false;
             if (Profiles == null) { Profiles = new List<Profile>(); damage(); }
             if (Profiles.RemoveAll(p => p == null) > 0) damage();
+            // There is always a profile to work in; a new user's first one is made here.
+            if (Profiles.Count == 0)
+            {
+                if (!NewUser) damage();
+                GetActiveProfile();
+            }
             if (SkipWarnings == null) { SkipWarnings = new List<SkipWarning>(); damage(); }
             if (EggTimerPresets == null) { EggTimerPresets = new List<EggTimerPreset>(); damage(); }
             if (UnsafeFileExtensions == null) { UnsafeFileExtensions = new List<string>(); damage(); }

@@ -26,10 +26,10 @@ namespace Quasavex
         {
             var count = 0;
 
-            // A step is picked when its Build is above config.LastBuildNumber, so a step already
-            // applied by the build that saved the configuration never runs again. Steps run in
-            // ascending Build order. Methods without the attribute are skipped.
-            foreach (var method in typeof(ConfigMigrations).GetMethods(BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Static).Where(m => m.GetCustomAttributes(typeof(ConfigMigrationAttribute), false).FirstOrDefault() != null && ((ConfigMigrationAttribute)m.GetCustomAttributes(typeof(ConfigMigrationAttribute), false).FirstOrDefault()).Build > config.LastBuildNumber).OrderBy(m => ((ConfigMigrationAttribute)m.GetCustomAttributes(typeof(ConfigMigrationAttribute), false).FirstOrDefault()).Build))
+            // A step is picked when its Build is not below config.LastBuildNumber, so a step whose
+            // Build equals the stored build number runs again. Steps run in ascending Build order.
+            // Methods without the attribute are skipped.
+            foreach (var method in typeof(ConfigMigrations).GetMethods(BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Static).Where(m => m.GetCustomAttributes(typeof(ConfigMigrationAttribute), false).FirstOrDefault() != null && !(((ConfigMigrationAttribute)m.GetCustomAttributes(typeof(ConfigMigrationAttribute), false).FirstOrDefault()).Build < config.LastBuildNumber)).OrderBy(m => ((ConfigMigrationAttribute)m.GetCustomAttributes(typeof(ConfigMigrationAttribute), false).FirstOrDefault()).Build))
             {
                 var parameters = method.GetParameters();
                 // A step runs only if it takes exactly one Config parameter. A step with any other
@@ -47,7 +47,7 @@ namespace Quasavex
             }
 
             // This is the number of steps selected, including empty steps and steps that were not
-            // invoked. It is 0 when the stored build is at or above every step.
+            // invoked. It is 0 when the stored build is above every step.
             return count;
         }
 

@@ -1008,8 +1008,8 @@ namespace Quasavex
                 do
                 {
                     // Only threads the OS reports as Running are counted, so waiting and sleeping
-                    // threads do not delay the restart.
-                    threads = System.Diagnostics.Process.GetCurrentProcess().Threads.Cast<System.Diagnostics.ProcessThread>().Where(t => t.ThreadState == System.Diagnostics.ThreadState.Running).Count();
+                    // threads do not delay the restart. Mono lists threads it cannot describe as null.
+                    threads = System.Diagnostics.Process.GetCurrentProcess().Threads.Cast<System.Diagnostics.ProcessThread>().Where(t => t != null && t.ThreadState == System.Diagnostics.ThreadState.Running).Count();
                     if (threads > 1)
                     {
                         Splash.ChangeStatus("Waiting for spawned threads to terminate: " + threads);

@@ -455,6 +455,10 @@ namespace Quasavex
                     // been stored.
                     Core.ConfigureGlobalProxy();
                 }
+                // Under Mono, the Application.Exit of a backup restore ends only this dialog's
+                // modal loop, so it is repeated once that loop is over.
+                else if (Core.ReinitializeInstance)
+                    Application.Exit();
             }
         }
 

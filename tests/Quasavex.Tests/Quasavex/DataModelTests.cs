@@ -50,6 +50,8 @@ namespace Quasavex.Tests
         public void ConfigSavesAndLoadsBackEqualAsXmlAndAsBinaryImage()
         {
             var config = Sample();
+            config.FocusedTasks.Add(config.Profiles[0], config.Profiles[0].Tasks.ToList());
+            config.SetFocuses();
             var xmlFile = Path.Combine(Folder, "config.gsc2");
             var binaryFile = Path.Combine(Folder, "config." + Lib.BuildNumber + ".gsc2bin");
             Lib.SaveObject(xmlFile, config);
@@ -65,6 +67,8 @@ namespace Quasavex.Tests
             Assert.Equal("#acme", task.CustomValues["Client"]);
             Assert.Equal(500, fromXml.GetActiveProfile().Views.GetByName("compact").TaskListHeight);
             Assert.Equal(Color.Navy.ToArgb(), fromBinary.StopwatchBackColor.ToArgb());
+            fromXml.GetFocuses();
+            Assert.Same(task, fromXml.FocusedTasks[fromXml.Profiles[0]].Single());
         }
 
         [Fact]
@@ -95,9 +99,11 @@ namespace Quasavex.Tests
             Assert.False(loaded.NewUser);
             Assert.True(loaded.NextCaltevanNote < DateTime.Now);
             Assert.Contains("2-2-6033", releaseNotes);
-            var fresh = new Config();
-            Assert.Equal(0, ConfigMigrations.Apply(fresh));
+            // Only the step of the build that saved it (this one) runs again on a new configuration.
+            var fresh = new Config { AutomaticBackupWindowsKeep = 7 };
+            Assert.Equal(1, ConfigMigrations.Apply(fresh));
             Assert.True(fresh.NewUser);
+            Assert.Equal(7, fresh.AutomaticBackupWindowsKeep);
         }
 
         [Fact]
@@ -119,6 +125,10 @@ namespace Quasavex.Tests
             Assert.Equal(TimeSpan.FromHours(1), reversed.Duration);
             Assert.Equal("Work", config.ActiveProfile);
             Assert.True(config.VerifyDataIntegrity());
+            // A new user's configuration gets its first profile without counting as damage.
+            var fresh = new Config();
+            Assert.True(fresh.VerifyDataIntegrity());
+            Assert.Single(fresh.Profiles);
         }
 
         [Fact]

@@ -47,17 +47,29 @@ namespace Quasavex.Tests
             form.BeginInvoke(new MethodInvoker(Field<Button>(form, button).PerformClick));
 
         /// <summary>
-        /// Runs show while every window that comes to the top (again) is handed to answer. Returns
-        /// the titles of the windows seen, in order.
+        /// Runs show while every window of this thread that it opens and that comes to the top
+        /// (again) is handed to answer. Returns the titles of the windows seen, in order; after 20
+        /// seconds the windows are closed and "timeout" is added.
         /// </summary>
         private static List<string> Drive(Action show, Action<Form> answer)
         {
+            var before = Application.OpenForms.Cast<Form>().ToList();
             var seen = new List<string>();
+            var deadline = DateTime.Now.AddSeconds(20);
             Form top = null;
             var timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                var current = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
+                var opened = Application.OpenForms.Cast<Form>().Except(before).ToList();
+                if (DateTime.Now > deadline)
+                {
+                    timer.Stop();
+                    seen.Add("timeout");
+                    foreach (var form in opened)
+                        form.BeginInvoke(new MethodInvoker(form.Close));
+                    return;
+                }
+                var current = opened.LastOrDefault(f => f.Visible && !f.InvokeRequired);
                 if (current == null || current == top)
                     return;
                 top = current;

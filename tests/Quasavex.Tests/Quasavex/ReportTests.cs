@@ -71,6 +71,8 @@ namespace Quasavex.Tests
         {
             Core.SelectionExchange.ChangeTaskSelection(tasks, new Task[0]);
             Core.SelectionExchange.ChangeTimeSelection(start, end);
+            // Left-over windows of other tests must not move this selection.
+            Core.SelectionExchange.SuppressRecoil = true;
         }
 
         T Open<T>() where T : Form, new()

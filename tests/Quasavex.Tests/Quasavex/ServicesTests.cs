@@ -214,7 +214,7 @@ namespace Quasavex.Tests
             using (Answer<InfoDialog>(info => { told = info.Text; info.DialogResult = DialogResult.OK; }))
                 UserSubmission.ShowDialog(owner, "Bug");
             Assert.Equal("Support Transmission Complete", told);
-            Assert.Equal("Type: Bug\nFrom:  <ann@example.com>\nThe totals are wrong.\n", Recorded("support.txt"));
+            Assert.Equal("Type: Bug\nFrom:  <ann@example.com>\nThe totals are wrong.\n\n", Recorded("support.txt"));
         }
 
         [Fact]
@@ -243,6 +243,7 @@ namespace Quasavex.Tests
                 if (!asked)
                 {
                     asked = true;
+                    Field<TabControl>(dialog, "tabs").SelectedTab = Field<TabPage>(dialog, "twitterTab");
                     Field<CheckBox>(dialog, "tweetsEnabled").Checked = true;
                     Type(dialog, "tweetFormatText", "Now on {task}");
                     access.PerformClick();

@@ -108,6 +108,8 @@ namespace Quasavex.Tests
         {
             foreach (ListViewItem item in Tasks.Items)
                 item.Selected = tasks.Contains((Task)item.Tag);
+            // The window passes a selection on after a short delay.
+            Pump(() => Core.SelectionExchange.SelectedTasks.Count() == tasks.Length);
         }
 
         private static Time Segment(Task task, DateTime start, TimeSpan length, string notes = null)
@@ -132,7 +134,7 @@ namespace Quasavex.Tests
 
         #region Rules
 
-        private static ListView Sorted(IComparer<object> unused, System.Collections.IComparer sorter, SortOrder order, params object[] tags)
+        private static ListView Sorted(System.Collections.IComparer sorter, SortOrder order, params object[] tags)
         {
             var view = new ListView { Sorting = order };
             view.Items.AddRange(tags.Select(tag => new ListViewItem { Tag = tag }).ToArray());
@@ -148,9 +150,9 @@ namespace Quasavex.Tests
             Segment(Meeting, DateTime.Today.AddHours(11), TimeSpan.FromMinutes(20));
             Coding.CustomValues["Ticket"] = "10";
             Meeting.CustomValues["Ticket"] = "9";
-            var byTime = Sorted(null, new TaskSorter { Column = "Time" }, SortOrder.Descending, Meeting, Coding);
+            var byTime = Sorted(new TaskSorter { Column = "Time" }, SortOrder.Descending, Meeting, Coding);
             Assert.Equal(new[] { Coding, Meeting }, byTime.Items.Cast<ListViewItem>().Select(i => i.Tag));
-            var byTicket = Sorted(null, new TaskSorter { Column = "Ticket" }, SortOrder.Ascending, Coding, Meeting);
+            var byTicket = Sorted(new TaskSorter { Column = "Ticket" }, SortOrder.Ascending, Coding, Meeting);
             Assert.Equal(new[] { Meeting, Coding }, byTicket.Items.Cast<ListViewItem>().Select(i => i.Tag));
         }
 
@@ -158,7 +160,7 @@ namespace Quasavex.Tests
         public void TaskSorterPutsTasksWithoutADueDateFirst()
         {
             Meeting.Due = DateTime.Today;
-            var byDue = Sorted(null, new TaskSorter { Column = "Due" }, SortOrder.Ascending, Meeting, Coding);
+            var byDue = Sorted(new TaskSorter { Column = "Due" }, SortOrder.Ascending, Meeting, Coding);
             Assert.Equal(new[] { Coding, Meeting }, byDue.Items.Cast<ListViewItem>().Select(i => i.Tag));
         }
 
@@ -167,7 +169,7 @@ namespace Quasavex.Tests
         {
             var pairs = new[] { TimeSpan.FromMinutes(30), TimeSpan.FromMinutes(5), TimeSpan.FromMinutes(30) }
                 .Select((length, i) => new TaskTimePair { Task = Coding, Time = Segment(Coding, DateTime.Today.AddHours(10 - i), length) }).ToArray();
-            var byLength = Sorted(null, new TimeSorter { Column = "Length" }, SortOrder.Ascending, pairs.Cast<object>().ToArray());
+            var byLength = Sorted(new TimeSorter { Column = "Length" }, SortOrder.Ascending, pairs.Cast<object>().ToArray());
             Assert.Equal(new[] { pairs[1], pairs[2], pairs[0] }, byLength.Items.Cast<ListViewItem>().Select(i => i.Tag));
         }
 

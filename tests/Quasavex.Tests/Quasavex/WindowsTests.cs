@@ -38,7 +38,7 @@ namespace Quasavex.Tests
             Work = Profile.CreateWithDefaults("Work");
             Work.Tasks.Add(Coding = new Task { Name = "Coding" });
             Work.Tasks.Add(Meeting = new Task { Name = "Meeting" });
-            Core.Config.Profiles.Add(Work);
+            Core.Config.Profiles = new List<Profile> { Work };
             Core.ResourceDamage = false;
             Core.Timing = new Timing();
             Core.BackgroundFocusMonitor = new BackgroundFocusMonitor();
@@ -58,12 +58,12 @@ namespace Quasavex.Tests
         /// <summary>
         /// Runs the answer on the first visible window of type T that the modal call opens.
         /// </summary>
-        private static void WhenShown<T>(Action<T> answer) where T : Form
+        private static void WhenShown<T>(Action<T> answer, Func<T, bool> which = null) where T : Form
         {
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (which == null || which(f)));
                 if (form == null) return;
                 timer.Stop();
                 timer.Dispose();
@@ -298,6 +298,27 @@ namespace Quasavex.Tests
         }
 
         [Fact]
+        public void ModifiedCustomFieldRowShowsTheNewName()
+        {
+            Work.CustomFields.Add(new CustomField { Name = "Client" });
+            WhenShown<ProfileDialog>(dialog =>
+            {
+                var list = Field<ListView>(dialog, "customFields");
+                list.Items[0].Selected = true;
+                WhenShown<CustomFieldDialog>(fieldDialog =>
+                {
+                    Field<TextBox>(fieldDialog, "name").Text = "Customer";
+                    Click(fieldDialog, "ok");
+                });
+                Click(dialog, "modifyCustomField");
+                Assert.Equal("Customer", list.Items[0].Text);
+                Click(dialog, "ok");
+            });
+            Assert.True(ProfileDialog.ShowConfigureDialog(null, Work, ProfileDialog.StartingTab.CustomFields));
+            Assert.Equal("Customer", Work.CustomFields.Single().Name);
+        }
+
+        [Fact]
         public void RenamedAndDeletedRatesCascadeToTasks()
         {
             Work.Rates.Add(new Rate { Name = "Standard", HourlyCharge = 50 });
@@ -370,6 +391,28 @@ namespace Quasavex.Tests
             Assert.Equal(TimeSpan.FromMinutes(4), preset.Length);
             Assert.True(Core.Config.WorkaholicDeterrent);
             Assert.Equal(9, Core.Config.WorkaholicDeterrentTime.Hours);
+        }
+
+        [Fact]
+        public void ManualBackupSavesTheConfiguration()
+        {
+            ReadyForOptions();
+            var file = Path.Combine(Lib.ApplicationDataPath, "manual.gcb");
+            WhenShown<OptionsDialog>(dialog =>
+            {
+                // Mono's file dialog takes the preset name on its Save button.
+                Field<SaveFileDialog>(dialog, "saveConfigurationBackupDialog").FileName = file;
+                WhenShown<Form>(fileDialog =>
+                {
+                    WhenShown<InfoDialog>(info => info.Close());
+                    ((IButtonControl)fileDialog.AcceptButton).PerformClick();
+                }, f => f.GetType().Namespace == "System.Windows.Forms");
+                Field<TabControl>(dialog, "tabs").SelectedTab = Field<TabPage>(dialog, "backupTab");
+                Click(dialog, "saveConfigurationBackup");
+                Click(dialog, "cancel");
+            });
+            OptionsDialog.ShowOptionsDialog();
+            Assert.Equal("Work", ((Config)Lib.LoadObject(file, typeof(Config))).Profiles.Single().Name);
         }
 
         [Fact]
@@ -450,20 +493,5 @@ namespace Quasavex.Tests
         }
 
         #endregion
-
-        [Fact]
-        public void DebugLayout()
-        {
-            ReadyForOptions();
-            WhenShown<OptionsDialog>(dialog =>
-            {
-                var n = Field<NumericUpDown>(dialog, "awayDetectionDuration");
-                Console.WriteLine("DEBUG text='" + n.Text + "' value=" + n.Value + " align=" + n.TextAlign + " fore=" + n.ForeColor + " back=" + n.BackColor + " font=" + n.Font + " size=" + n.Size + " th=" + n.ThousandsSeparator + " dp=" + n.DecimalPlaces + " culture=" + System.Globalization.CultureInfo.CurrentCulture.Name);
-                var tb = n.Controls.OfType<TextBox>().FirstOrDefault();
-                Console.WriteLine("DEBUG inner " + (n.Controls.Count) + " " + string.Join(",", n.Controls.Cast<Control>().Select(c => c.GetType().Name + ":" + c.Text + ":" + c.Bounds + ":" + c.Visible)));
-                Click(dialog, "cancel");
-            });
-            OptionsDialog.ShowOptionsDialog();
-        }
     }
 }
