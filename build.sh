@@ -29,13 +29,17 @@ build() {
 
 run_tests() {
 	local xml=/tmp/quasavex-tests.$$.xml status=0
-	(cd "$TESTOUT" && xvfb-run -a -s "-screen 0 1280x1024x24" mono "$RUNNER" Quasavex.Tests.dll -noshadow -xml "$xml") || status=$?
+	# The tests get a home and temp folder of their own, so the data folder and the
+	# single-instance port of a running program are not touched; they share static state
+	# (Core), so they run one at a time.
+	local home; home=$(mktemp -d)
+	(cd "$TESTOUT" && HOME=$home TMPDIR=$home xvfb-run -a -s "-screen 0 1280x1024x24" mono "$RUNNER" Quasavex.Tests.dll -noshadow -parallel none -xml "$xml") || status=$?
 	python3 - "$xml" <<'PY'
 import sys, xml.etree.ElementTree as ET
 a = ET.parse(sys.argv[1]).getroot().find("assembly")
 print(f"{int(a.get('passed'))} passed, {int(a.get('failed')) + int(a.get('errors', 0))} failed, {int(a.get('skipped'))} skipped")
 PY
-	rm -f "$xml"
+	rm -rf "$xml" "$home"
 	return $status
 }
 

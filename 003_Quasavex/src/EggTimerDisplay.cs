@@ -107,12 +107,11 @@ namespace Quasavex
             if (running)
                 remaining.ForeColor = ForeColor;
             Opacity = Core.Config.StopwatchOpacity;
-            FontFamily family = null;
-            if (Core.Config.TimerFont != null)
-                family = new FontFamily(Core.Config.TimerFont);
-            else if (!Core.ResourceDamage && Core.Fonts != null)
-                family = Core.Fonts.Families.FirstOrDefault(f => f.Name == "DS-Digital");
-            remaining.Font = new Font(family ?? FontFamily.GenericSansSerif, 28F, FontStyle.Bold);
+            // By name, as the Stopwatch does: Mono draws a private font's glyphs only that way.
+            string family = Core.Config.TimerFont;
+            if (family == null && !Core.ResourceDamage && Core.Fonts != null)
+                family = Core.Fonts.Families.Where(f => f.Name == "DS-Digital").Select(f => f.Name).FirstOrDefault();
+            remaining.Font = new Font(family ?? FontFamily.GenericSansSerif.Name, 28F, FontStyle.Bold);
         }
     }
 }

@@ -8,7 +8,13 @@ namespace Quasavex
     /// <summary>
     /// Sets up a travel installation: the program is copied into a folder on a removable drive,
     /// with a start script that runs it with -travel (so it keeps its data beside itself, see
-    /// Core.RemovableExecution), and the data of this computer is transferred to it.
+    /// Core.RemovableExecution), and the data of this computer is transferred to it; the folder
+    /// becomes a known travel location. The Task List finds it again first among the known
+    /// locations, then by scanning the drives that DriveInfo reports as not Fixed. Mono on Linux
+    /// lists as drives only the mounts whose source is a device path and takes the type from the
+    /// file system (ext4 is Fixed, tmpfs is Ram), so a stick whose file system Mono counts as
+    /// Fixed is found through the known locations or by naming its folder;
+    /// stubs/removable-drive.sh mounts a stand-in drive that the scan finds.
     /// </summary>
     public class TravelSetup : Form
     {

@@ -6,6 +6,8 @@
 //
 // e.g. mono ServiceStub.exe 8123 /tmp/taskforce acme:alice:secret acme:bob:secret, and the
 // profile's Task Force address is then http://127.0.0.1:8123/
+// The same server stands in for the maker's web service, its update folder (DATAFOLDER/Update)
+// and Twitter (VendorService.cs); the program's appSettings entry VendorServiceUrl points there.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -2,8 +2,8 @@
 // COMPONENT.exe on the update server, saved as Grindstone2-COMPONENT.exe in the data folder and
 // run there). A real one unpacks its component's files into the data folder's Update folder,
 // which QuasavexUpdate.exe later copies into the installation. This one unpacks a single file,
-// Update/COMPONENT.txt, naming the component and the time. Publish it on the stand-in by
-// copying UpdateInstaller.exe to DATAFOLDER/Update/Grindstone2Update-COMPONENT.exe.
+// Update/COMPONENT.txt, naming the component and the time. publish.sh puts it on the service
+// stand-in as DATAFOLDER/Update/Grindstone2Update-COMPONENT.exe beside a manifest.
 using System;
 using System.IO;
 

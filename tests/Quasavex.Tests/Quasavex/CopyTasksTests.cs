@@ -11,6 +11,7 @@ namespace Quasavex.Tests
     /// The Copy Tasks wizard's three methods, driven through its pages and buttons as a user does,
     /// on two tasks of a profile with a Client custom field.
     /// </summary>
+    [Collection("Core")]
     public class CopyTasksTests : IDisposable
     {
         readonly Config savedConfig = Core.Config;

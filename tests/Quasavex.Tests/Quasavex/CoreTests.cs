@@ -17,6 +17,7 @@ namespace Quasavex.Tests
     /// The program's core: timing, saving and loading, the recovery of a damaged configuration, the
     /// background services and the single-instance channel. Each test works in its own data folder.
     /// </summary>
+    [Collection("Core")]
     public class CoreTests : IDisposable
     {
         readonly string dataPath = Path.Combine(Path.GetTempPath(), "quasavex-core-" + Guid.NewGuid().ToString("N"));

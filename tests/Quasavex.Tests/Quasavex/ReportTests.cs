@@ -44,8 +44,12 @@ namespace Quasavex.Tests
 
         public void Dispose()
         {
+            // Closing unhooks the windows from the static Task.FieldChanged event.
             foreach (Form form in forms)
+            {
+                form.Close();
                 form.Dispose();
+            }
             Thread.CurrentThread.CurrentCulture = savedCulture;
             Core.Config = savedConfig;
             Core.Timing = savedTiming;
@@ -238,9 +242,8 @@ namespace Quasavex.Tests
             work.SortColumn = "Name";
             work.SortOrder = SortOrder.Descending;
             work.GroupColumn = "Rate";
-            using (var pane = new PrintableTaskPane())
+            using (var pane = Open<PrintableTaskPane>())
             {
-                pane.Show();
                 var html = (string)Field(pane, "report");
                 Assert.Contains("<th class=\"left\">Name</th>", html);
                 Assert.DoesNotContain("Hidden", html);

@@ -14,6 +14,7 @@ namespace Quasavex.Tests
     /// (stubs/ServiceStub) on a free port of 127.0.0.1, to which Lib.VendorServiceUrl points the
     /// fixed addresses. Dialogs are answered by a timer; each test has its own data folders.
     /// </summary>
+    [Collection("Core")]
     public class ServicesTests : IDisposable
     {
         readonly string dataPath = Path.Combine(Path.GetTempPath(), "quasavex-services-" + Guid.NewGuid().ToString("N"));

@@ -18,6 +18,7 @@ namespace Quasavex.Tests
     public class TaskListTests : IDisposable
     {
         private readonly string Folder = Path.Combine(Path.GetTempPath(), "tasklist-" + Guid.NewGuid().ToString("N"));
+        private readonly string DataPath = Lib.ApplicationDataPath, BinariesPath = Lib.ApplicationBinariesPath;
         private readonly Profile Work;
         private readonly Task Coding, Meeting;
         private readonly TaskList List;
@@ -56,6 +57,8 @@ namespace Quasavex.Tests
             Core.TaskList = null;
             List.Close();
             List.Dispose();
+            Lib.ApplicationDataPath = DataPath;
+            Lib.ApplicationBinariesPath = BinariesPath;
             try { Directory.Delete(Folder, true); } catch (IOException) { }
         }
 
@@ -76,12 +79,12 @@ namespace Quasavex.Tests
         /// <summary>
         /// Runs the answer on the first visible window of type T that the modal call opens.
         /// </summary>
-        private static void WhenShown<T>(Action<T> answer) where T : Form
+        private static void WhenShown<T>(Action<T> answer, Func<T, bool> which = null) where T : Form
         {
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (which == null || which(f)));
                 if (form == null) return;
                 timer.Stop();
                 timer.Dispose();
@@ -134,13 +137,16 @@ namespace Quasavex.Tests
 
         #region Rules
 
-        private static ListView Sorted(System.Collections.IComparer sorter, SortOrder order, params object[] tags)
+        /// <summary>
+        /// The tags of items of a list view with the given Sorting, in the sorter's order.
+        /// </summary>
+        private static object[] Sorted(System.Collections.IComparer sorter, SortOrder order, params object[] tags)
         {
             var view = new ListView { Sorting = order };
             view.Items.AddRange(tags.Select(tag => new ListViewItem { Tag = tag }).ToArray());
-            view.ListViewItemSorter = sorter;
-            view.Sort();
-            return view;
+            var items = view.Items.Cast<ListViewItem>().ToList();
+            items.Sort(sorter.Compare);
+            return items.Select(item => item.Tag).ToArray();
         }
 
         [Fact]
@@ -151,9 +157,9 @@ namespace Quasavex.Tests
             Coding.CustomValues["Ticket"] = "10";
             Meeting.CustomValues["Ticket"] = "9";
             var byTime = Sorted(new TaskSorter { Column = "Time" }, SortOrder.Descending, Meeting, Coding);
-            Assert.Equal(new[] { Coding, Meeting }, byTime.Items.Cast<ListViewItem>().Select(i => i.Tag));
+            Assert.Equal(new[] { Coding, Meeting }, byTime);
             var byTicket = Sorted(new TaskSorter { Column = "Ticket" }, SortOrder.Ascending, Coding, Meeting);
-            Assert.Equal(new[] { Meeting, Coding }, byTicket.Items.Cast<ListViewItem>().Select(i => i.Tag));
+            Assert.Equal(new[] { Meeting, Coding }, byTicket);
         }
 
         [Fact]
@@ -161,7 +167,7 @@ namespace Quasavex.Tests
         {
             Meeting.Due = DateTime.Today;
             var byDue = Sorted(new TaskSorter { Column = "Due" }, SortOrder.Ascending, Meeting, Coding);
-            Assert.Equal(new[] { Coding, Meeting }, byDue.Items.Cast<ListViewItem>().Select(i => i.Tag));
+            Assert.Equal(new[] { Coding, Meeting }, byDue);
         }
 
         [Fact]
@@ -170,7 +176,7 @@ namespace Quasavex.Tests
             var pairs = new[] { TimeSpan.FromMinutes(30), TimeSpan.FromMinutes(5), TimeSpan.FromMinutes(30) }
                 .Select((length, i) => new TaskTimePair { Task = Coding, Time = Segment(Coding, DateTime.Today.AddHours(10 - i), length) }).ToArray();
             var byLength = Sorted(new TimeSorter { Column = "Length" }, SortOrder.Ascending, pairs.Cast<object>().ToArray());
-            Assert.Equal(new[] { pairs[1], pairs[2], pairs[0] }, byLength.Items.Cast<ListViewItem>().Select(i => i.Tag));
+            Assert.Equal(new[] { pairs[1], pairs[2], pairs[0] }, byLength);
         }
 
         #endregion
@@ -230,6 +236,47 @@ namespace Quasavex.Tests
             Assert.Equal(new[] { "Garden" }, Tasks.Items.Cast<ListViewItem>().Select(item => item.Text));
         }
 
+        [Fact]
+        public void RenamingARowRenamesTheTask()
+        {
+            Call("taskListView_AfterLabelEdit", Tasks, new LabelEditEventArgs(TaskItem(Meeting).Index, "Stand-up"));
+            Assert.Equal("Stand-up", Meeting.Name);
+        }
+
+        [Fact]
+        public void PasteTasksFromClipboardCreatesOneTaskPerLine()
+        {
+            Clipboard.SetText("Review\r\nDeploy");
+            Click("pasteTasksFromClipboardToolStripMenuItem");
+            Assert.Equal(new[] { "Coding", "Deploy", "Meeting", "Review" }, Work.Tasks.Select(t => t.Name).OrderBy(n => n));
+            Assert.Equal(4, Tasks.Items.Count);
+        }
+
+        [Fact]
+        public void MoveTasksToProfileMovesTheSelectedTasks()
+        {
+            var home = Profile.CreateWithDefaults("Home");
+            Core.Config.Profiles.Add(home);
+            List.UpdateProfileList();
+            Select(Meeting);
+            Field<ToolStripMenuItem>("moveTasksToProfileToolStripMenuItem").DropDownItems.Cast<ToolStripItem>().Single(item => item.Text == "Home").PerformClick();
+            Assert.Equal(new[] { Meeting }, home.Tasks);
+            Assert.Equal(new[] { Coding }, Work.Tasks);
+        }
+
+        [Fact]
+        public void DeleteProfileSwitchesToTheRemainingProfile()
+        {
+            var home = Profile.CreateWithDefaults("Home");
+            Core.Config.Profiles.Add(home);
+            List.UpdateProfileList();
+            Call("SetProfile", Work);
+            WhenShown<WarningDialog>(dialog => Field<Button>(dialog, "ok").PerformClick());
+            Click("deleteProfileToolStripMenuItem");
+            Assert.Equal(new[] { home }, Core.Config.Profiles);
+            Assert.Same(home, Core.Config.GetActiveProfile());
+        }
+
         #endregion
 
         #region View
@@ -252,10 +299,13 @@ namespace Quasavex.Tests
             Work.CustomFields.Add(new CustomField { Name = "Client" });
             Coding.CustomValues["Client"] = "Acme";
             Meeting.CustomValues["Client"] = "Globex";
-            Call("GroupTasks", "Client");
+            // As after the profile dialog: the profile is applied again with its new field.
+            typeof(TaskList).GetField("ProfileDirty", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(List, true);
+            Call("SetProfile", Work);
+            Field<ToolStripMenuItem>("groupTasksToolStripMenuItem").DropDownItems.Cast<ToolStripItem>().Single(item => "Client".Equals(item.Tag)).PerformClick();
             Assert.Equal("Client", Work.GroupColumn);
-            Assert.Equal("Acme", TaskItem(Coding).Group.Header);
-            Assert.Equal("Globex", TaskItem(Meeting).Group.Header);
+            Assert.Equal("Client: Acme", TaskItem(Coding).Group.Header);
+            Assert.Equal("Client: Globex", TaskItem(Meeting).Group.Header);
         }
 
         [Fact]
@@ -281,9 +331,13 @@ namespace Quasavex.Tests
         [Fact]
         public void SaveViewAndDeleteView()
         {
-            var view = Field<ToolStripComboBox>("view");
-            view.ComboBox.Text = "Mine";
+            WhenShown<InputBox>(box =>
+            {
+                Field<TextBox>(box, "input").Text = "Mine";
+                Field<Button>(box, "ok").PerformClick();
+            });
             Click("saveViewToolStripMenuItem");
+            var view = Field<ToolStripComboBox>("view");
             Assert.Contains(Work.Views, v => v.Name == "Mine");
             view.ComboBox.Text = "Mine";
             Click("deleteViewToolStripMenuItem");
@@ -315,13 +369,28 @@ namespace Quasavex.Tests
         }
 
         [Fact]
-        public void ThisWeekShowsTheWeeksDates()
+        public void LastMonthShowsLastMonthsDates()
         {
-            Call("SetTime", SetTimeRange.ThisWeek);
-            var from = Field<DateTimePicker>("timeFrom").Value.Date;
-            Assert.Equal(DateTime.Today.DayOfWeek == Core.Config.TaskListGroupFirstDayOfTheWeek ? DateTime.Today : from, from);
-            Assert.True(from <= DateTime.Today && DateTime.Today < from.AddDays(7));
-            Assert.Equal(Core.Config.TaskListGroupFirstDayOfTheWeek, from.DayOfWeek);
+            Click("lastMonthToolStripMenuItem");
+            var first = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).AddMonths(-1);
+            Assert.Equal(first, Field<DateTimePicker>("timeFrom").Value.Date);
+            Assert.Equal(first.AddMonths(1).AddDays(-1), Field<DateTimePicker>("timeTo").Value.Date);
+            Assert.True(Core.Config.ShowTime);
+        }
+
+        [Fact]
+        public void QuicklyAddTimeAddsTheLengthEndingNow()
+        {
+            Select(Coding);
+            WhenShown<TimeSpanDialog>(dialog =>
+            {
+                dialog.Value = TimeSpan.FromMinutes(25);
+                Field<Button>(dialog, "ok").PerformClick();
+            });
+            Click("quicklyAddTimeToolStripMenuItem");
+            var time = Assert.Single(Coding.Time);
+            Assert.Equal(TimeSpan.FromMinutes(25), time.Duration);
+            Assert.InRange(time.EndTime, DateTime.Now.AddMinutes(-1), DateTime.Now);
         }
 
         [Fact]
@@ -429,6 +498,7 @@ namespace Quasavex.Tests
             var file = Path.Combine(Folder, "export.xml");
             var dialog = Field<SaveFileDialog>("exportXmlFileDialog");
             dialog.FileName = file;
+            // Mono's file dialog is a form of its own; its Save button takes the FileName set above.
             WhenShown<Form>(form =>
             {
                 form.Controls.OfType<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).OfType<Button>().First(b => b.Text.Replace("&", "") == "Save").PerformClick();
@@ -437,7 +507,7 @@ namespace Quasavex.Tests
                     options.Controls.OfType<GroupBox>().SelectMany(g => g.Controls.OfType<RadioButton>()).Where(r => r.Text.StartsWith("All")).ToList().ForEach(r => r.Checked = true);
                     options.AcceptButton.PerformClick();
                 });
-            });
+            }, form => form != List);
             Click("exportXMLToolStripMenuItem");
             var tasks = XDocument.Load(file).Root.Elements("task").ToList();
             Assert.Equal(new[] { "Coding", "Meeting" }, tasks.Select(t => (string)t.Attribute("name")));
