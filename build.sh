@@ -9,10 +9,12 @@ OUT=$ROOT/003_Quasavex/bin/Debug/net48
 TESTOUT=$ROOT/tests/Quasavex.Tests/bin/Debug/net48
 RUNNER=$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe
 export MONO_IOMAP=all
+# Mono's Help.ShowHelp opens the .chm help file with this viewer (its default, chmsee, is not in Debian).
+export MONO_HELP_VIEWER=xchm
 
 deps() {
 	local missing=""
-	for pkg in mono-devel xvfb xauth xdotool imagemagick gcc libx11-dev libxss-dev; do
+	for pkg in mono-devel xvfb xauth xdotool imagemagick gcc libx11-dev libxss-dev xchm; do
 		dpkg -s "$pkg" >/dev/null 2>&1 || missing="$missing $pkg"
 	done
 	if [ -n "$missing" ]; then

@@ -72,8 +72,8 @@ namespace Quasavex
 
         private void InfoDialog_Load(object sender, EventArgs e)
         {
-            // With Cancel shown, OK moves to its left.
-            if (cancel.Visible)
+            // With Cancel in use (a question), OK moves to its left.
+            if (CancelButton == cancel)
                 ok.Left = cancel.Left - ok.Width - 6;
             // A long message makes the window taller rather than being cut off.
             int needed = TextRenderer.MeasureText(message.Text, message.Font, new Size(message.Width, int.MaxValue), TextFormatFlags.WordBreak).Height + 10;

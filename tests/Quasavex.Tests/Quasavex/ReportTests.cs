@@ -242,14 +242,11 @@ namespace Quasavex.Tests
             work.SortColumn = "Name";
             work.SortOrder = SortOrder.Descending;
             work.GroupColumn = "Rate";
-            using (var pane = Open<PrintableTaskPane>())
-            {
-                var html = (string)Field(pane, "report");
-                Assert.Contains("<th class=\"left\">Name</th>", html);
-                Assert.DoesNotContain("Hidden", html);
-                int hourly = html.IndexOf("Rate: Hourly"), beta = html.IndexOf(">Beta<"), alpha = html.IndexOf(">Alpha<"), none = html.IndexOf("No Rate"), gamma = html.IndexOf(">Gamma<");
-                Assert.True(hourly >= 0 && hourly < beta && beta < alpha && alpha < none && none < gamma, html);
-            }
+            var html = (string)Field(Open<PrintableTaskPane>(), "report");
+            Assert.Contains("<th class=\"left\">Name</th>", html);
+            Assert.DoesNotContain("Hidden", html);
+            int hourly = html.IndexOf("Rate: Hourly"), beta = html.IndexOf(">Beta<"), alpha = html.IndexOf(">Alpha<"), none = html.IndexOf("No Rate"), gamma = html.IndexOf(">Gamma<");
+            Assert.True(hourly >= 0 && hourly < beta && beta < alpha && alpha < none && none < gamma, html);
         }
     }
 }
