@@ -9,6 +9,10 @@ OUT=$ROOT/003_Quasavex/bin/Debug/net48
 TESTOUT=$ROOT/tests/Quasavex.Tests/bin/Debug/net48
 RUNNER=$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe
 export MONO_IOMAP=all
+# The forms' Tahoma comes out as Nimbus Sans; dates and currencies as the program's own locale.
+export FONTCONFIG_FILE=$ROOT/003_Quasavex/fonts.conf
+export LANG=${LANG:-en_US.UTF-8}
+[ "$LANG" = C.UTF-8 ] && export LANG=en_US.UTF-8
 # Mono's Help.ShowHelp opens the .chm help file with this viewer (its default, chmsee, is not in Debian).
 export MONO_HELP_VIEWER=xchm
 

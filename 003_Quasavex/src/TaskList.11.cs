@@ -170,7 +170,9 @@ namespace Quasavex
                     if (!success)
                         return;
                     Core.ReinitializeInstance = true;
-                    Application.Exit();
+                    // On the UI thread: Mono's Application.Exit from this worker deadlocks with
+                    // the Task List's FormClosing, which invokes onto the UI thread.
+                    Core.Splash.BeginInvoke(new MethodInvoker(Application.Exit));
                 }
             }
             finally { ProcessDialog.CloseWindow(); }

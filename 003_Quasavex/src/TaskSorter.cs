@@ -10,7 +10,7 @@ namespace Quasavex
     /// Orders task list items (whose Tag is a Task) by the column named in Column, in the
     /// direction of the list view's Sorting. Times, estimates, charges and dates compare by value,
     /// empty dates and estimates first; other columns compare as numbers when both values are
-    /// numbers and otherwise as text, ignoring case. Ties fall back to the task name.
+    /// numbers and otherwise as text, ignoring case. Ties fall back to the task name, A to Z.
     /// </summary>
     public class TaskSorter : IComparer
     {
@@ -21,9 +21,9 @@ namespace Quasavex
             var itemX = (ListViewItem)x;
             var itemY = (ListViewItem)y;
             int result = Compare((Task)itemX.Tag, (Task)itemY.Tag, Column);
-            if (result == 0 && Column.Trim().ToLower() != "name")
-                result = Compare((Task)itemX.Tag, (Task)itemY.Tag, "Name");
-            return itemX.ListView != null && itemX.ListView.Sorting == SortOrder.Descending ? -result : result;
+            if (itemX.ListView != null && itemX.ListView.Sorting == SortOrder.Descending)
+                result = -result;
+            return result != 0 ? result : Compare((Task)itemX.Tag, (Task)itemY.Tag, "Name");
         }
 
         static int Compare(Task x, Task y, string column)

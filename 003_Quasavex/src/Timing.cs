@@ -86,6 +86,7 @@ namespace Quasavex
         private int TickBusy = 0;
         private DateTime LastReminder;
         private bool FlashDim = false;
+        private Icon TrayIcon = null;
         private static Icon BlankIcon = null;
         #endregion
 
@@ -230,8 +231,10 @@ namespace Quasavex
                         if (BlankIcon == null)
                             using (Bitmap blank = new Bitmap(16, 16))
                                 BlankIcon = Icon.FromHandle(blank.GetHicon());
+                        if (TrayIcon == null)
+                            TrayIcon = Lib.GetResourceSmallIcon("Graphics.Icon.ico");
                         FlashDim = !FlashDim;
-                        Core.NotifyIcon.Icon = FlashDim ? BlankIcon : Lib.GetResourceSmallIcon("Graphics.Icon.ico");
+                        Core.NotifyIcon.Icon = FlashDim ? BlankIcon : TrayIcon;
                     });
             }
             catch (Exception ex) { FatalErrorDialog.ShowDialog(ex); }
@@ -245,7 +248,7 @@ namespace Quasavex
                 {
                     FlashDim = false;
                     if (Core.NotifyIcon != null)
-                        Core.NotifyIcon.Icon = Lib.GetResourceSmallIcon("Graphics.Icon.ico");
+                        Core.NotifyIcon.Icon = TrayIcon;
                 });
         }
 

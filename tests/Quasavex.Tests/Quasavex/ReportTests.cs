@@ -15,6 +15,7 @@ namespace Quasavex.Tests
     /// task list), each through the method that builds its page or data, on tasks and times made
     /// here and selected through Core.SelectionExchange as the Task List does.
     /// </summary>
+    [Collection("Core")]
     public class ReportTests : IDisposable
     {
         readonly string dataPath = Path.Combine(Path.GetTempPath(), "quasavex-reports-" + Guid.NewGuid().ToString("N"));

@@ -473,6 +473,23 @@ namespace Quasavex.Tests
         }
 
         [Fact]
+        public void DroppedTextOrTaskListRowsStartTiming()
+        {
+            using (var stopwatch = new Stopwatch())
+            {
+                stopwatch.Show();
+                var text = new DataObject(DataFormats.Text, "Plan sprint\r\n");
+                Call(stopwatch, "Stopwatch_DragDrop", stopwatch, new DragEventArgs(text, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                Assert.Equal("Plan sprint", Core.Timing.Task.Name);
+                var rows = new DataObject(new[] { new ListViewItem { Tag = Meeting } });
+                Call(stopwatch, "Stopwatch_DragDrop", stopwatch, new DragEventArgs(rows, 0, 0, 0, DragDropEffects.Link, DragDropEffects.Link));
+                Assert.Same(Meeting, Core.Timing.Task);
+                Core.Timing.StopTiming();
+                stopwatch.Close();
+            }
+        }
+
+        [Fact]
         public void CountdownModesShowWhatIsLeft()
         {
             Coding.Estimate = TimeSpan.FromHours(2);
