@@ -82,7 +82,7 @@ namespace Quasavex
                 Core.SupportTransmissionText = dialog.description.Text.Trim();
                 Core.SupportTransmissionUserName = dialog.userName.Text.Trim();
                 Core.SupportTransmissionUserEmail = dialog.userEmail.Text.Trim();
-                ProcessDialog.NewWindow(null, "Sending Error Report", "Sending the error report to Valdeno Support...", UserSubmission.SendSupportTransmission);
+                ProcessDialog.NewWindow(null, "Sending Error Report", "Sending the error report to Support...", UserSubmission.SendSupportTransmission);
             }
         }
 
@@ -171,7 +171,7 @@ namespace Quasavex
             MinimizeBox = false;
             ShowInTaskbar = true;
             StartPosition = FormStartPosition.CenterScreen;
-            Text = "Grindstone: Unexpected Error";
+            Text = "Quasavex: Unexpected Error";
             TopMost = true;
             ResumeLayout(false);
             PerformLayout();

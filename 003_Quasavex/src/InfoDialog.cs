@@ -60,7 +60,7 @@ namespace Quasavex
                 dialog.message.Text = text;
                 if (owner == null)
                 {
-                    dialog.Text = "Grindstone: " + dialog.Text;
+                    dialog.Text = "Quasavex: " + dialog.Text;
                     dialog.ShowInTaskbar = true;
                     dialog.StartPosition = FormStartPosition.CenterScreen;
                     dialog.TopMost = true;

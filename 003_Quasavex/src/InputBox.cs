@@ -101,7 +101,7 @@ namespace Quasavex
             MinimizeBox = false;
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;
-            Text = "Grindstone";
+            Text = "Quasavex";
             ResumeLayout(false);
             PerformLayout();
         }

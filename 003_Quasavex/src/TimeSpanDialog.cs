@@ -58,7 +58,7 @@ namespace Quasavex
                 dialog.Value = defaultValue;
                 if (owner == null)
                 {
-                    dialog.Text = "Grindstone: " + dialog.Text;
+                    dialog.Text = "Quasavex: " + dialog.Text;
                     dialog.ShowInTaskbar = true;
                     dialog.StartPosition = FormStartPosition.CenterScreen;
                     dialog.TopMost = true;

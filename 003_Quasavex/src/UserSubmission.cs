@@ -7,7 +7,7 @@ using Valdeno.Client;
 namespace Quasavex
 {
 	/// <summary>
-	/// Help &gt; Contact Support: a question, bug report or feature request sent to Valdeno Support
+	/// Help &gt; Contact Support: a question, bug report or feature request sent to Support
 	/// through the web service. SendSupportTransmission also sends the fatal error report.
 	/// </summary>
 	public class UserSubmission : Form
@@ -30,7 +30,7 @@ namespace Quasavex
 					break;
 				default:
 					Text = "Ask a Question";
-					intro.Text = "Please type your question. Valdeno Support will answer at the e-mail address you give.";
+					intro.Text = "Please type your question. Support will answer at the e-mail address you give.";
 					break;
 			}
 		}
@@ -61,7 +61,7 @@ namespace Quasavex
 				Core.SupportTransmissionUserEmail = wnd.userEmail.Text.Trim();
 				Core.SupportTransmissionText = wnd.text.Text.Trim();
 				Core.SupportTransmissionStackTrace = null;
-				ProcessDialog.NewWindow(owner, "Contact Support", "Sending your message to Valdeno Support...", SendSupportTransmission);
+				ProcessDialog.NewWindow(owner, "Contact Support", "Sending your message to Support...", SendSupportTransmission);
 			}
 		}
 		/// <summary>
@@ -74,7 +74,7 @@ namespace Quasavex
 			{
 				bool success = new ServiceClient<IGrindstone2>(Lib.VendorUrl(Core.Grindstone2ServiceUrl)).Invoke(svc => svc.SubmitSupportTransmission(Core.SupportTransmissionType, Core.SupportTransmissionUserName, Core.SupportTransmissionUserEmail, Core.SupportTransmissionText, Core.SupportTransmissionStackTrace));
 				if (success)
-					InfoDialog.ShowDialog(ProcessDialog.Window, "Support Transmission Complete", "Thank you! Valdeno Support has received your message" + (Core.SupportTransmissionUserEmail != "" ? " and will reply to " + Core.SupportTransmissionUserEmail : "") + ".");
+					InfoDialog.ShowDialog(ProcessDialog.Window, "Support Transmission Complete", "Thank you! Support has received your message" + (Core.SupportTransmissionUserEmail != "" ? " and will reply to " + Core.SupportTransmissionUserEmail : "") + ".");
 				else
 					ErrorDialog.ShowDialog(ProcessDialog.Window, "Support Transmission Failed", "There was a problem processing your request on our servers. Please try again later.");
 			}
