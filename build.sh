@@ -9,6 +9,8 @@ OUT=$ROOT/003_Quasavex/bin/Debug/net48
 TESTOUT=$ROOT/tests/Quasavex.Tests/bin/Debug/net48
 RUNNER=$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe
 export MONO_IOMAP=all
+# Mono's X input method handling can crash on some key presses; the program needs no input method.
+export MONO_WINFORMS_XIM_STYLE=disabled
 # The forms' Tahoma comes out as Nimbus Sans; dates and currencies as the program's own locale.
 export FONTCONFIG_FILE=$ROOT/003_Quasavex/fonts.conf
 export LANG=${LANG:-en_US.UTF-8}

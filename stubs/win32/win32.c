@@ -9,6 +9,8 @@
 #include <X11/Xatom.h>
 #include <pthread.h>
 #include <stdint.h>
+#include <stdlib.h>
+#include <string.h>
 #include <unistd.h>
 
 static Display *display;
@@ -32,11 +34,14 @@ Display *win32stub_display(void)
 
 typedef struct { int32_t left, top, right, bottom; } RECT;
 
-/* kernel32: every process of this machine runs in session 1. */
+/* kernel32: a login session is an X display here, so display :N is session N + 1 (session 1
+   without a display). */
 int ProcessIdToSessionId(uint32_t process_id, uint32_t *session_id)
 {
+	const char *name = getenv("DISPLAY");
+	const char *colon = name != NULL ? strchr(name, ':') : NULL;
 	(void)process_id;
-	*session_id = 1;
+	*session_id = colon != NULL ? (uint32_t)strtoul(colon + 1, NULL, 10) + 1 : 1;
 	return 1;
 }
 
