@@ -14,7 +14,7 @@ namespace Quasavex.Tests
     /// own code under xvfb. Modal dialogs are answered by a timer that finds the open window.
     /// </summary>
     [Collection("Core")]
-    public class WindowsTests
+    public class WindowsTests : IDisposable
     {
         private readonly Profile Work;
         private readonly Task Coding, Meeting;
@@ -45,6 +45,12 @@ namespace Quasavex.Tests
             Core.BackgroundFullScreenMonitor = new BackgroundFullScreenMonitor();
             Core.BackgroundBreakTime = new BackgroundBreakTime();
             AwayDialog.NoNag = null;
+        }
+
+        public void Dispose()
+        {
+            Core.Timing.StopTiming();
+            try { Directory.Delete(Lib.ApplicationDataPath, true); } catch (IOException) { }
         }
 
         #region Helpers
@@ -274,7 +280,6 @@ namespace Quasavex.Tests
             Work.GroupColumn = "Client";
             Work.SortColumn = "Ticket";
             var view = Work.SaveView("Mine", false);
-            var changed = false;
             WhenShown<ProfileDialog>(dialog =>
             {
                 var items = Field<ListView>(dialog, "customFields").Items;
@@ -283,8 +288,7 @@ namespace Quasavex.Tests
                 items.Remove(items.Cast<ListViewItem>().Single(i => i.Text == "Ticket"));
                 Click(dialog, "ok");
             });
-            changed = ProfileDialog.ShowConfigureDialog(null, Work);
-            Assert.True(changed);
+            Assert.True(ProfileDialog.ShowConfigureDialog(null, Work));
             Assert.Equal(new[] { "Customer" }, Work.CustomFields.Select(cf => cf.Name));
             Assert.Equal(new[] { "Customer" }, Coding.CustomValues.Keys);
             Assert.Equal("Initech", Coding.CustomValues["Customer"]);
@@ -467,6 +471,23 @@ namespace Quasavex.Tests
                 Call(stopwatch, "start_Click", null, EventArgs.Empty);
                 Assert.Equal("Write report", Core.Timing.Task.Name);
                 Assert.Equal(3, Work.Tasks.Count);
+                Core.Timing.StopTiming();
+                stopwatch.Close();
+            }
+        }
+
+        [Fact]
+        public void TypedNameOfAListedTaskTimesThatTask()
+        {
+            using (var stopwatch = new Stopwatch())
+            {
+                stopwatch.Show();
+                // Activation lists the active profile's open tasks in the box.
+                Call(stopwatch, "Stopwatch_Activated", stopwatch, EventArgs.Empty);
+                Field<ComboBox>(stopwatch, "task").Text = "Coding";
+                Call(stopwatch, "start_Click", null, EventArgs.Empty);
+                Assert.Same(Coding, Core.Timing.Task);
+                Assert.Equal(2, Work.Tasks.Count);
                 Core.Timing.StopTiming();
                 stopwatch.Close();
             }
