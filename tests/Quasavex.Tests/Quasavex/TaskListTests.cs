@@ -536,6 +536,33 @@ namespace Quasavex.Tests
 
         #endregion
 
+        #region Custom combo box
+
+        [Fact]
+        public void CustomComboBoxDropsDownItsControlInsteadOfTheList()
+        {
+            using (var form = new Form())
+            {
+                var combo = new CustomComboBox { DropSize = new System.Drawing.Size(300, 200) };
+                var control = new Panel();
+                combo.DropDownControl = control;
+                int opened = 0, closed = 0;
+                combo.DropDown += (s, e) => opened++;
+                combo.DropDownClosed += (s, e) => closed++;
+                form.Controls.Add(combo);
+                form.Show();
+                combo.ShowDropDown();
+                Assert.True(control.Visible);
+                Assert.False(combo.DroppedDown);
+                Assert.Equal((1, new System.Drawing.Size(300, 200)), (opened, control.Size));
+                combo.HideDropDown();
+                Pump(() => closed == 1);
+                Assert.False(control.Visible);
+            }
+        }
+
+        #endregion
+
         #region Egg timer
 
         [Fact]
