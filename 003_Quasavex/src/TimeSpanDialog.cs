@@ -71,6 +71,12 @@ namespace Quasavex
 
         private void TimeSpanDialog_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // Mono's NumericUpDown keeps typed digits as text until it loses the focus, which a
+            // click on OK does not take from it there.
+            decimal typed;
+            foreach (NumericUpDown box in new[] { hours, minutes, seconds })
+                if (decimal.TryParse(box.Text, out typed))
+                    box.Value = Math.Max(box.Minimum, Math.Min(box.Maximum, typed));
             if (DialogResult == DialogResult.OK && Value <= TimeSpan.Zero)
                 e.Cancel = true;
         }
