@@ -17,6 +17,8 @@ export LANG=${LANG:-en_US.UTF-8}
 [ "$LANG" = C.UTF-8 ] && export LANG=en_US.UTF-8
 # Mono's Help.ShowHelp opens the .chm help file with this viewer (its default, chmsee, is not in Debian).
 export MONO_HELP_VIEWER=xchm
+# Without a sound card, Mono plays the dialogs' system sounds in an endless loop: a null one (stubs/asound.conf).
+[ -e /dev/snd ] || export ALSA_CONFIG_PATH=/usr/share/alsa/alsa.conf:$ROOT/stubs/asound.conf
 
 deps() {
 	local missing=""

@@ -10,6 +10,7 @@ cd "$(dirname "$0")/.."
 DATA=${QUASAVEX_STUB_DATA:-$HOME/.local/share/quasavex-stubs}
 PORT=8123
 if (exec 3<>/dev/tcp/127.0.0.1/$PORT) 2>/dev/null; then
+	echo "127.0.0.1:$PORT is already in use (its stand-in may keep its data elsewhere than $DATA)"
 	exit 0
 fi
 dotnet build stubs/ServiceStub/ServiceStub.csproj -nologo -v q -clp:ErrorsOnly

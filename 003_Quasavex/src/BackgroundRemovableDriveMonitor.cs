@@ -25,7 +25,7 @@ namespace Quasavex
             else if (!Warned)
             {
                 Warned = true;
-                Notification.ShowNotification("Removable Drive Missing", "The drive Grindstone runs from is gone. Plug it back in before exiting, or your data cannot be saved.", NotificationType.Error);
+                Notification.ShowNotification("Removable Drive Missing", "The drive Quasavex runs from is gone. Plug it back in before exiting, or your data cannot be saved.", NotificationType.Error);
             }
         }
     }

@@ -27,7 +27,7 @@ namespace Quasavex
         {
             if (!Core.IPCResponse || Core.Splash == null)
                 return false;
-            if (message != null && !QuestionDialog.ShowDialog(null, "Exit Grindstone?", message, true))
+            if (message != null && !QuestionDialog.ShowDialog(null, "Exit Quasavex?", message, true))
                 return false;
             Core.Splash.BeginInvoke((MethodInvoker)delegate { Application.Exit(); });
             return true;

@@ -8,6 +8,7 @@
 #include <X11/Xlib.h>
 #include <X11/keysym.h>
 #include <X11/extensions/scrnsaver.h>
+#include <poll.h>
 #include <pthread.h>
 #include <stdint.h>
 #include <time.h>
@@ -73,13 +74,17 @@ static void *hotkey_thread(void *arg)
 	(void)arg;
 	for (;;) {
 		XEvent ev;
-		XNextEvent(hk_display, &ev);
-		if (ev.type != KeyPress)
-			continue;
+		/* Events are read only under hk_lock: a read here while RegisterHotKey syncs could
+		 * take its grab's BadAccess away from it. The timeout picks up what its XSync queued. */
+		struct pollfd pfd = { ConnectionNumber(hk_display), POLLIN, 0 };
+		poll(&pfd, 1, 100);
 		pthread_mutex_lock(&hk_lock);
-		for (int i = 0; i < hotkey_count; i++)
-			if (hotkeys[i].key == ev.xkey.keycode && hotkeys[i].mods == (ev.xkey.state & (ShiftMask | ControlMask | Mod1Mask | Mod4Mask)))
-				post_message(hk_display, hotkeys[i].hwnd, WM_HOTKEY, hotkeys[i].id, (long)(hotkeys[i].fs | (hotkeys[i].vk << 16)));
+		while (XPending(hk_display)) {
+			XNextEvent(hk_display, &ev);
+			for (int i = 0; ev.type == KeyPress && i < hotkey_count; i++)
+				if (hotkeys[i].key == ev.xkey.keycode && hotkeys[i].mods == (ev.xkey.state & (ShiftMask | ControlMask | Mod1Mask | Mod4Mask)))
+					post_message(hk_display, hotkeys[i].hwnd, WM_HOTKEY, hotkeys[i].id, (long)(hotkeys[i].fs | (hotkeys[i].vk << 16)));
+		}
 		pthread_mutex_unlock(&hk_lock);
 	}
 	return NULL;
