@@ -7,6 +7,7 @@
  */
 #include <X11/Xlib.h>
 #include <X11/Xatom.h>
+#include <X11/extensions/XRes.h>
 #include <pthread.h>
 #include <stdint.h>
 #include <stdlib.h>
@@ -70,15 +71,25 @@ intptr_t GetShellWindow(void)
 	return GetDesktopWindow();
 }
 
-/* The _NET_WM_PID of the window or of its nearest ancestor that has one. */
+/* The _NET_WM_PID of the window or of its nearest ancestor that has one; for windows without
+   one (Mono sets none), the process of the X client that made the window (X-Resource). */
 int GetWindowThreadProcessId(intptr_t hwnd, int *pid)
 {
 	Display *d = win32stub_display();
 	Window w = (Window)hwnd, root, parent, *children;
 	unsigned int count;
+	XResClientIdSpec spec = { (XID)hwnd, XRES_CLIENT_ID_PID_MASK };
+	XResClientIdValue *values;
+	long found, i;
 	*pid = 0;
 	if (d == NULL)
 		return 0;
+	if (XResQueryClientIds(d, 1, &spec, &found, &values) == Success) {
+		for (i = 0; i < found; i++)
+			if (XResGetClientPid(&values[i]) > 0)
+				*pid = XResGetClientPid(&values[i]);
+		XResClientIdsDestroy(found, values);
+	}
 	Atom net_wm_pid = XInternAtom(d, "_NET_WM_PID", False);
 	while (w != 0) {
 		Atom type;
@@ -86,11 +97,12 @@ int GetWindowThreadProcessId(intptr_t hwnd, int *pid)
 		unsigned long items, after;
 		unsigned char *data = NULL;
 		if (XGetWindowProperty(d, w, net_wm_pid, 0, 1, False, XA_CARDINAL, &type, &format, &items, &after, &data) == Success && data != NULL) {
-			if (items == 1)
-				*pid = (int)*(unsigned long *)data;
+			int net_wm_pid_value = items == 1 ? (int)*(unsigned long *)data : 0;
 			XFree(data);
-			if (*pid != 0)
+			if (net_wm_pid_value != 0) {
+				*pid = net_wm_pid_value;
 				return 1;
+			}
 		}
 		if (!XQueryTree(d, w, &root, &parent, &children, &count))
 			break;
@@ -100,7 +112,7 @@ int GetWindowThreadProcessId(intptr_t hwnd, int *pid)
 			break;
 		w = parent;
 	}
-	return 0;
+	return *pid != 0;
 }
 
 int GetWindowRect(intptr_t hwnd, RECT *rect)

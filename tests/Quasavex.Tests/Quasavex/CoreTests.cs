@@ -71,6 +71,31 @@ namespace Quasavex.Tests
         }
 
         [Fact]
+        public void AutopilotTimesTheFocusedProgramsTaskUntilDisengaged()
+        {
+            var savedTiming = Core.Timing;
+            Core.Timing = new Timing();
+            try
+            {
+                using (var form = new Form { Text = "Autopilot" })
+                {
+                    form.Show();
+                    Application.DoEvents();
+                    Core.SetForegroundWindow(form.Handle);
+                    var monitor = new BackgroundFocusMonitor();
+
+                    Assert.True(monitor.EngageAutoPilot(true));
+
+                    Assert.True(Core.Timing.IsTiming);
+                    Assert.Equal(Process.GetCurrentProcess().ProcessName, Core.Timing.Task.Process);
+                    monitor.DisengageAutoPilot();
+                    Assert.False(Core.Timing.IsTiming);
+                }
+            }
+            finally { Core.Timing = savedTiming; }
+        }
+
+        [Fact]
         public void ShortTimeIsDiscardedUnlessKeptToResume()
         {
             Core.Config.AutomaticallyDiscardTime = TimeSpan.FromMinutes(1);
