@@ -201,6 +201,15 @@ namespace Quasavex
         /// The screen holding most of the window, or the nearest one when it is off every screen.
         /// </summary>
         public static Screen GetClosestScreen(Control window) => Screen.FromRectangle(window.Bounds);
+        /// <summary>
+        /// Moves a window into the working area of its screen, as Windows does with a dialog
+        /// centred on an owner at the screen's edge (the Stopwatch); Mono leaves it off screen.
+        /// </summary>
+        public static void KeepInWorkingArea(Form window)
+        {
+            var area = GetClosestScreen(window).WorkingArea;
+            window.Location = new Point(Math.Max(area.Left, Math.Min(window.Left, area.Right - window.Width)), Math.Max(area.Top, Math.Min(window.Top, area.Bottom - window.Height)));
+        }
         #endregion
 
         #region Windows and the shell

@@ -18,8 +18,7 @@ namespace Quasavex
         /// </summary>
         protected override void OnShown(EventArgs e)
         {
-            var area = Screen.FromControl(this).WorkingArea;
-            Location = new Point(Math.Max(area.Left, Math.Min(Left, area.Right - Width)), Math.Max(area.Top, Math.Min(Top, area.Bottom - Height)));
+            Lib.KeepInWorkingArea(this);
             base.OnShown(e);
         }
     }

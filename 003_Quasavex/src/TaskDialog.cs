@@ -493,6 +493,7 @@ namespace Quasavex
 
 		private void TaskDialog_Shown(object sender, EventArgs e)
 		{
+			Lib.KeepInWorkingArea(this);
 			// Initial focus is set only for a single task. Focusing a placeholder field would fire
 			// its Enter handler and clear it.
 			if (!MultipleTasks)

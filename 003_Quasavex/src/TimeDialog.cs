@@ -26,6 +26,7 @@ namespace Quasavex
             InitializeComponent();
             DateTimeFormatInfo dateTimeFormat = Lib.Culture.DateTimeFormat;
             start.CustomFormat = end.CustomFormat = dateTimeFormat.ShortDatePattern + " " + dateTimeFormat.LongTimePattern;
+            Shown += (sender, e) => Lib.KeepInWorkingArea(this);
         }
 
         /// <summary>
