@@ -76,6 +76,21 @@ namespace Quasavex
                 window.Close();
         }
 
+        protected override void WndProc(ref Message m)
+        {
+            // Mono drops the WM_CLOSE of Close() while another modal window has the focus; a shown
+            // dialog is ended through its DialogResult instead, and hidden at once so that the
+            // window under it can be closed in the same call.
+            if (m.Msg != 0x0010 || !Modal)
+                base.WndProc(ref m);
+            else
+            {
+                DialogResult = DialogResult.Cancel;
+                if (DialogResult != DialogResult.None)
+                    Hide();
+            }
+        }
+
         private void ProcessDialog_FormClosing(object sender, FormClosingEventArgs e)
         {
             // The window NewWindow opened stays until its work calls CloseWindow.

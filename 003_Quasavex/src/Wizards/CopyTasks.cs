@@ -160,7 +160,8 @@ namespace Quasavex.Wizards
                         if(summary != null && summary.Count > 0) summary.Add("");
                         if(summary != null) summary.Add("Using the " + profile.Name.Trim() + " profile:");
                         foreach(Rate rate in rates) {
-                            Rate existingRate = profile.Rates.GetByName(rate.Name);
+                            Rate existingRate = null;
+                            try { existingRate = profile.Rates.GetByName(rate.Name); } catch (ArgumentOutOfRangeException) { }
                             // A rate is added only when the target has none with that name. An
                             // existing same-named rate is never overwritten, even when it differs,
                             // and the summary warns about that case.
