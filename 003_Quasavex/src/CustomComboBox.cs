@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace Quasavex
@@ -33,7 +34,13 @@ namespace Quasavex
         public CustomComboBox()
         {
             dropDown = new ToolStripDropDown { AutoSize = false, Padding = Padding.Empty, DropShadowEnabled = false };
-            dropDown.Closed += (sender, e) => OnDropDownClosed(EventArgs.Empty);
+            dropDown.Closed += (sender, e) =>
+            {
+                // Mono's drop-down keeps the keyboard after Close (only a click elsewhere hands it
+                // back): keys would go to the closed drop-down, and once disposed, crash the loop.
+                typeof(ToolStrip).GetProperty("KeyboardActive", BindingFlags.Instance | BindingFlags.NonPublic)?.SetValue(dropDown, false);
+                OnDropDownClosed(EventArgs.Empty);
+            };
         }
 
         /// <summary>
