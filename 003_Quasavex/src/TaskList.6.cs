@@ -46,7 +46,7 @@ namespace Quasavex
                 foreach (Task task in selectedTasks)
                     task.PromptTimeChanged();
                 RefreshTime();
-                RefreshTemporalColumns();
+                RefreshTemporalColumns(selectedTasks.ToArray());
             }
         }
 

@@ -391,6 +391,7 @@ namespace Quasavex.Tests
             var time = Assert.Single(Coding.Time);
             Assert.Equal(TimeSpan.FromMinutes(25), time.Duration);
             Assert.InRange(time.EndTime, DateTime.Now.AddMinutes(-1), DateTime.Now);
+            Assert.Equal("0:25:00", TaskItem(Coding).SubItems[1].Text);
         }
 
         [Fact]
