@@ -748,7 +748,7 @@ namespace Quasavex
                 if (cf.MatchPattern != null && cf.MatchPattern.Trim() != string.Empty)
                 {
                     // Group 1 wraps the whole user pattern so that the value excludes the
-                    // surrounding whitespace, while the removal below also eats that whitespace.
+                    // surrounding whitespace; the removal below leaves one space, none at the ends.
                     var cm = Regex.Match(text, @"\s*(" + cf.MatchPattern + @")\s*", RegexOptions.IgnoreCase | RegexOptions.Singleline);
                     if (cm.Success)
                     {
@@ -756,7 +756,7 @@ namespace Quasavex
                         if (cf.FormatPattern != null && cf.FormatPattern.Trim().Length > 0)
                             value = Regex.Replace(value, cf.MatchPattern, cf.FormatPattern, RegexOptions.IgnoreCase | RegexOptions.Singleline);
                         if (cf.RemoveMatch)
-                            text = Regex.Replace(text, @"\s*(" + cf.MatchPattern + @")\s*", "", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+                            text = Regex.Replace(text, @"\s*(" + cf.MatchPattern + @")\s*", " ", RegexOptions.IgnoreCase | RegexOptions.Singleline).Trim();
                     }
                 }
                 if (value != null && value.Trim() != string.Empty)

@@ -179,7 +179,7 @@ namespace Quasavex.Tests
             var text = "Fix login #42 today";
             var values = Work.ParseAdvancedDataEntry(ref text);
             Assert.Equal("T-42", values["Ticket"]);
-            Assert.Equal("Fix logintoday", text);
+            Assert.Equal("Fix login today", text);
         }
 
         [Fact]
