@@ -364,7 +364,7 @@ namespace Quasavex
 				// Items that no longer match are removed, and only matching tasks not already
 				// listed are added, so rows that stay keep their selection and state instead of
 				// being rebuilt.
-				foreach (ListViewItem item in taskListView.Items.Cast<ListViewItem>().Where(item => !matchingTasks.Contains((Task)item.Tag)))
+				foreach (ListViewItem item in taskListView.Items.Cast<ListViewItem>().Where(item => !matchingTasks.Contains((Task)item.Tag)).ToArray())
 				{
 					taskListView.Items.Remove(item);
 				}

@@ -321,6 +321,9 @@ namespace Quasavex.Tests
         [Fact]
         public void SearchListsOnlyMatchingTasks()
         {
+            Work.Tasks.Add(new Task { Name = "Admin" });
+            Work.Tasks.Add(new Task { Name = "Budget" });
+            Call("Search");
             var search = Field<ToolStripTextBox>("search");
             Call("search_Enter", search, EventArgs.Empty);
             search.Text = "meet";
