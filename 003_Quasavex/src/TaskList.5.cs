@@ -606,6 +606,7 @@ namespace Quasavex
             {
                 EndTaskListUpdate();
             }
+            RefreshTime();
         }
 
         private void moveTasksToProfileProfileToolStripMenuItem_Click(object sender, EventArgs e)

@@ -258,10 +258,13 @@ namespace Quasavex.Tests
             var home = Profile.CreateWithDefaults("Home");
             Core.Config.Profiles.Add(home);
             List.UpdateProfileList();
+            Segment(Meeting, DateTime.Today.AddHours(9), TimeSpan.FromHours(1));
+            ShowAllTime();
             Select(Meeting);
             Field<ToolStripMenuItem>("moveTasksToProfileToolStripMenuItem").DropDownItems.Cast<ToolStripItem>().Single(item => item.Text == "Home").PerformClick();
             Assert.Equal(new[] { Meeting }, home.Tasks);
             Assert.Equal(new[] { Coding }, Work.Tasks);
+            Assert.Empty(Times.Items);
         }
 
         [Fact]
