@@ -73,15 +73,18 @@ namespace Quasavex.Tests
         [Fact]
         public void SelectedProfilesReceiveTheTasksAndTheirCustomField()
         {
+            source.Rates.Add(new Rate { Name = "Premium", HourlyCharge = 120 });
+            source.Tasks[0].Rate = "Premium";
             Click("Next >");
             Click("Next >");
             Find<CheckedListBox>(wizard.Pages[2]).SetItemChecked(0, true);
             string summary = FinishFromFields();
-            Assert.StartsWith("Using the Other profile:\r\n- Copy the Client custom field to the profile.", summary);
+            Assert.StartsWith("Using the Other profile:\r\n- Copy the Premium rate to the profile.\r\n- Copy the Client custom field to the profile.", summary);
             Assert.Equal(new[] { "Audit", "Backup" }, other.Tasks.Select(t => t.Name));
             Assert.Equal("Initech", other.Tasks[0].CustomValues["Client"]);
             Assert.Equal(TimeSpan.FromHours(2), other.Tasks[0].Estimate);
             Assert.Equal(new[] { "Client" }, other.CustomFields.Select(cf => cf.Name));
+            Assert.Equal(120, other.Rates.GetByName("Premium").HourlyCharge);
             Assert.Equal(2, source.Tasks.Count);
         }
 
