@@ -258,10 +258,13 @@ namespace Quasavex.Tests
             var home = Profile.CreateWithDefaults("Home");
             Core.Config.Profiles.Add(home);
             List.UpdateProfileList();
+            Segment(Meeting, DateTime.Today.AddHours(9), TimeSpan.FromHours(1));
+            ShowAllTime();
             Select(Meeting);
             Field<ToolStripMenuItem>("moveTasksToProfileToolStripMenuItem").DropDownItems.Cast<ToolStripItem>().Single(item => item.Text == "Home").PerformClick();
             Assert.Equal(new[] { Meeting }, home.Tasks);
             Assert.Equal(new[] { Coding }, Work.Tasks);
+            Assert.Empty(Times.Items);
         }
 
         [Fact]
@@ -321,6 +324,9 @@ namespace Quasavex.Tests
         [Fact]
         public void SearchListsOnlyMatchingTasks()
         {
+            Work.Tasks.Add(new Task { Name = "Admin" });
+            Work.Tasks.Add(new Task { Name = "Budget" });
+            Call("Search");
             var search = Field<ToolStripTextBox>("search");
             Call("search_Enter", search, EventArgs.Empty);
             search.Text = "meet";
@@ -391,6 +397,7 @@ namespace Quasavex.Tests
             var time = Assert.Single(Coding.Time);
             Assert.Equal(TimeSpan.FromMinutes(25), time.Duration);
             Assert.InRange(time.EndTime, DateTime.Now.AddMinutes(-1), DateTime.Now);
+            Assert.Equal("0:25:00", TaskItem(Coding).SubItems[1].Text);
         }
 
         [Fact]
