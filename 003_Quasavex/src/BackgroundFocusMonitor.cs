@@ -257,6 +257,9 @@ namespace Quasavex
         private Task GetAutoPilotTask(String process, String window)
         {
             var computer = Environment.MachineName;
+            // Mono gives the text "null" for a title it cannot read: that counts as no title.
+            if (window == "null")
+                window = null;
 
             try
             {

@@ -297,8 +297,13 @@ namespace Quasavex
 			autoPilotToolStripMenuItem.Checked = true;
 		}
 		
+		private delegate void BackgroundFocusMonitor_AutoPilotTaskCreatedInvoker(object sender, BackgroundFocusMonitor.AutoPilotTaskCreatedEventArgs e);
 		private void BackgroundFocusMonitor_AutoPilotTaskCreated(object sender, BackgroundFocusMonitor.AutoPilotTaskCreatedEventArgs e)
 		{
+			if (this.InvokeRequired) {
+				Invoke(new BackgroundFocusMonitor_AutoPilotTaskCreatedInvoker(BackgroundFocusMonitor_AutoPilotTaskCreated), new object[] { sender, e });
+				return;
+			}
 			InductTask(e.Task);
 		}
 		
