@@ -22,7 +22,7 @@ export MONO_HELP_VIEWER=xchm
 
 deps() {
 	local missing=""
-	for pkg in mono-devel xvfb xauth xdotool imagemagick gcc libx11-dev libxss-dev libxres-dev fonts-urw-base35 xchm; do
+	for pkg in mono-devel xvfb xauth xdotool imagemagick gcc libx11-dev libxss-dev libxres-dev fonts-urw-base35 xchm xdg-utils; do
 		dpkg -s "$pkg" >/dev/null 2>&1 || missing="$missing $pkg"
 	done
 	if [ -n "$missing" ]; then

@@ -249,11 +249,13 @@ namespace Quasavex
             }
         }
         /// <summary>
-        /// Opens a document, folder or address with the program the desktop has for it.
+        /// Opens a document, folder or address with the program the desktop has for it. Mono's shell
+        /// open fails ("Cannot find the specified file") even with xdg-open there, so under Mono
+        /// xdg-open is started directly.
         /// </summary>
         public static void ShellExecuteOpen(string target)
         {
-            try { Process.Start(new ProcessStartInfo(target) { UseShellExecute = true, Verb = "open" }); }
+            try { Process.Start(Type.GetType("Mono.Runtime") != null ? new ProcessStartInfo("xdg-open", "\"" + target + "\"") { UseShellExecute = false } : new ProcessStartInfo(target) { UseShellExecute = true, Verb = "open" }); }
             catch (Win32Exception) { }
         }
         /// <summary>
