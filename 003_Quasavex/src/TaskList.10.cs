@@ -91,9 +91,9 @@ namespace Quasavex
 					// opened as a URL. Existing files go through a separate helper instead of a
 					// direct shell open.
 					if (Lib.EmailRegex.IsMatch(address))
-						new System.Diagnostics.Process { StartInfo = { FileName = "mailto:" + address, UseShellExecute = true, Verb = "open" } }.Start();
+						Lib.ShellExecuteOpen("mailto:" + address);
 					else if (Lib.UrlRegex.IsMatch(address) || Directory.Exists(address))
-						new System.Diagnostics.Process { StartInfo = { FileName = address, UseShellExecute = true, Verb = "open" } }.Start();
+						Lib.ShellExecuteOpen(address);
 					else if (File.Exists(address))
 						Lib.OpenPotentiallyUnsafeLocalFile(this, address);
 					// A link click does not change the task selection or run any click behaviour.

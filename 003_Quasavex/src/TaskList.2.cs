@@ -408,7 +408,7 @@ namespace Quasavex
 					// files go through OpenPotentiallyUnsafeLocalFile, and values matching neither
 					// are ignored.
 					if (Lib.UrlRegex.IsMatch(value) || Lib.EmailRegex.IsMatch(value) || Directory.Exists(value))
-						new Process { StartInfo = { FileName = value, UseShellExecute = true, Verb = "open" } }.Start();
+						Lib.ShellExecuteOpen(value);
 					else if (File.Exists(value))
 						Lib.OpenPotentiallyUnsafeLocalFile(this, value);
 				}
