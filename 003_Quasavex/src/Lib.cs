@@ -109,7 +109,7 @@ namespace Quasavex
         #endregion
 
         #region Texts
-        public static readonly Regex EmailRegex = new Regex(@"^\s*(mailto:)?[\w.%+'-]+@[\w-]+(\.[\w-]+)+\s*$", RegexOptions.IgnoreCase);
+        public static readonly Regex EmailRegex = new Regex(@"^\s*[\w.%+'-]+@[\w-]+(\.[\w-]+)+\s*$", RegexOptions.IgnoreCase);
         public static readonly Regex UrlRegex = new Regex(@"^\s*(https?|ftp|file)://\S+\s*$", RegexOptions.IgnoreCase);
         public static readonly Regex LineBreakRegex = new Regex(@"\r\n|\r|\n");
         public static readonly Regex WhitespaceRegex = new Regex(@"\s+");
