@@ -408,7 +408,7 @@ namespace Quasavex
 					// files go through OpenPotentiallyUnsafeLocalFile, and values matching neither
 					// are ignored.
 					if (Lib.UrlRegex.IsMatch(value) || Lib.EmailRegex.IsMatch(value) || Directory.Exists(value))
-						Lib.ShellExecuteOpen(value);
+						Lib.ShellExecuteOpen(Lib.EmailRegex.IsMatch(value) ? "mailto:" + value : value);
 					else if (File.Exists(value))
 						Lib.OpenPotentiallyUnsafeLocalFile(this, value);
 				}
