@@ -20,7 +20,9 @@ public static class Program
 			return 2;
 		}
 		note("started for process " + args[0] + ": " + args[1] + " -> " + args[2]);
-		try { Process.GetProcessById(int.Parse(args[0])).WaitForExit(); }
+		// Under Mono, WaitForExit returns at once for a process that is not a child, and an open
+		// handle keeps finding the process after it has gone: a fresh one is asked for until none is.
+		try { while (true) { Process.GetProcessById(int.Parse(args[0])).Dispose(); System.Threading.Thread.Sleep(200); } }
 		catch (ArgumentException) { }
 		note("process " + args[0] + " ended");
 		int count = 0;
