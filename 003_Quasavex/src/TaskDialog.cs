@@ -467,6 +467,7 @@ namespace Quasavex
 
 		private void TaskDialog_Load(object sender, EventArgs e)
 		{
+			MonoNumberBoxes.LeftAlign(this);
 			Icon = Lib.GetResourceSmallIcon(@"Graphics.Task.ico");
 			tabs.SelectedTab = generalTab;
 			// With no custom fields, the tab is removed. A LastTab naming it then matches nothing,
