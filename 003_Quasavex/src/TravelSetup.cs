@@ -89,7 +89,10 @@ namespace Quasavex
             foreach (var file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
                 if (!file.EndsWith(".gsc2bin"))
                     File.Copy(file, Path.Combine(folder, file.Substring(source.Length + 1)), true);
-            File.WriteAllText(Path.Combine(folder, StartScriptName), "#!/bin/sh\n# Runs this travel installation on the data beside it.\ncd \"$(dirname \"$0\")\" && MONO_IOMAP=all exec mono " + Path.GetFileName(typeof(TravelSetup).Assembly.Location) + " -travel \"$@\"\n");
+            var script = Path.Combine(folder, StartScriptName);
+            File.WriteAllText(script, "#!/bin/sh\n# Runs this travel installation on the data beside it.\ncd \"$(dirname \"$0\")\" && MONO_IOMAP=all exec mono " + Path.GetFileName(typeof(TravelSetup).Assembly.Location) + " -travel \"$@\"\n");
+            if (Type.GetType("Mono.Runtime") != null)
+                System.Diagnostics.Process.Start("chmod", "+x \"" + script + "\"").WaitForExit();
         }
     }
 }
