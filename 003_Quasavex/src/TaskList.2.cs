@@ -413,7 +413,7 @@ namespace Quasavex
 					// files go through OpenPotentiallyUnsafeLocalFile, and values matching neither
 					// are ignored.
 					if (Lib.UrlRegex.IsMatch(value) || Lib.EmailRegex.IsMatch(value) || Directory.Exists(value))
-						new Process { StartInfo = { FileName = value, UseShellExecute = true, Verb = "open" } }.Start();
+						Lib.ShellExecuteOpen(Lib.EmailRegex.IsMatch(value) ? "mailto:" + value : value);
 					else if (File.Exists(value))
 						Lib.OpenPotentiallyUnsafeLocalFile(this, value);
 				}
