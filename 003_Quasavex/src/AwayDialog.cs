@@ -809,10 +809,8 @@ namespace Quasavex
                 resumeProfile.Items.Clear();
                 resumeProfile.Items.AddRange(profiles);
                 resumeProfile.SelectedIndex = profiles.IndexOf(profileResume);
-                // The index is looked up in the profile's full task list, sorted by name.
-                resumeTask.SelectedIndex = ((Profile)resumeProfile.SelectedItem).Tasks.OrderBy(
-                    t => t.Name
-                    ).ToArray().IndexOf(taskResume);
+                // The index is looked up in the task list as shown, sorted by name.
+                resumeTask.SelectedIndex = resumeTask.Items.IndexOf(taskResume);
             }
         }
 
@@ -1131,10 +1129,8 @@ namespace Quasavex
                 awayProfile.Items.Clear();
                 awayProfile.Items.AddRange(profiles);
                 awayProfile.SelectedIndex = profiles.IndexOf(profileAway);
-                // The index is looked up in the profile's full task list, sorted by name.
-                awayTask.SelectedIndex = ((Profile)awayProfile.SelectedItem).Tasks.OrderBy(
-                    t => t.Name
-                    ).ToArray().IndexOf(taskAway);
+                // The index is looked up in the task list as shown, sorted by name.
+                awayTask.SelectedIndex = awayTask.Items.IndexOf(taskAway);
 
                 resumeProfile.Items.Clear();
                 resumeProfile.Items.AddRange(profiles);
