@@ -170,7 +170,10 @@ namespace Quasavex
 
             // The own process is recorded with the fixed title "Grindstone", matching what Trigger
             // uses, so both find the same task.
-            Core.Timing.StartTiming(_AutoPilotProfile, GetAutoPilotTask(focused.ProcessName, ((focused.Id == Process.GetCurrentProcess().Id) ? "Grindstone" : focused.MainWindowTitle)));
+            if (focused != null)
+            {
+                Core.Timing.StartTiming(_AutoPilotProfile, GetAutoPilotTask(focused.ProcessName, ((focused.Id == Process.GetCurrentProcess().Id) ? "Grindstone" : focused.MainWindowTitle)));
+            }
             return true;
         }
 
