@@ -63,6 +63,8 @@ namespace Quasavex
 			}
 			catch (Exception ex)
 			{
+				UpdatesToDownload.Clear();
+				UpdateStatus = UpdateStatusType.Idle;
 				Notification.ShowNotification("Update Download Failed", ex.Message, NotificationType.Error);
 			}
 		}

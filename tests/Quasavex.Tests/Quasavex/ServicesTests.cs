@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -159,6 +160,23 @@ namespace Quasavex.Tests
             }
             Assert.Equal("Download New Updates?", asked);
             Assert.Equal(new[] { "Core.txt" }, Directory.GetFiles(Path.Combine(dataPath, "Update")).Select(Path.GetFileName));
+        }
+
+        [Fact]
+        public void FailedUpdateDownloadIsOfferedAgain()
+        {
+            Publish(320);
+            File.Delete(Path.Combine(serverPath, "Update", "Grindstone2Update-Core.exe"));
+            var check = new BackgroundUpdateCheck();
+            var asked = new HashSet<Form>();
+            using (Answer<QuestionDialog>(q => { asked.Add(q); q.DialogResult = DialogResult.OK; }))
+            using (Answer<InfoDialog>(i => i.DialogResult = DialogResult.OK))
+            {
+                check.ProposeUpdate(owner);
+                Assert.True(PumpUntil(() => Notified("Update Download Failed")));
+                check.ProposeUpdate(owner);
+                Assert.True(PumpUntil(() => asked.Count == 2));
+            }
         }
 
         [Fact]
