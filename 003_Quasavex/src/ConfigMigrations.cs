@@ -26,10 +26,10 @@ namespace Quasavex
         {
             var count = 0;
 
-            // A step is picked when its Build is not below config.LastBuildNumber, so a step whose
-            // Build equals the stored build number runs again. Steps run in ascending Build order.
+            // A step is picked when its Build is above config.LastBuildNumber, so a step whose
+            // Build equals the stored build number is not run again. Steps run in ascending Build order.
             // Methods without the attribute are skipped.
-            foreach (var method in typeof(ConfigMigrations).GetMethods(BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Static).Where(m => m.GetCustomAttributes(typeof(ConfigMigrationAttribute), false).FirstOrDefault() != null && !(((ConfigMigrationAttribute)m.GetCustomAttributes(typeof(ConfigMigrationAttribute), false).FirstOrDefault()).Build < config.LastBuildNumber)).OrderBy(m => ((ConfigMigrationAttribute)m.GetCustomAttributes(typeof(ConfigMigrationAttribute), false).FirstOrDefault()).Build))
+            foreach (var method in typeof(ConfigMigrations).GetMethods(BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Static).Where(m => m.GetCustomAttributes(typeof(ConfigMigrationAttribute), false).FirstOrDefault() != null && ((ConfigMigrationAttribute)m.GetCustomAttributes(typeof(ConfigMigrationAttribute), false).FirstOrDefault()).Build > config.LastBuildNumber).OrderBy(m => ((ConfigMigrationAttribute)m.GetCustomAttributes(typeof(ConfigMigrationAttribute), false).FirstOrDefault()).Build))
             {
                 var parameters = method.GetParameters();
                 // A step runs only if it takes exactly one Config parameter. A step with any other

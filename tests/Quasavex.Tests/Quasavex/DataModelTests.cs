@@ -99,9 +99,9 @@ namespace Quasavex.Tests
             Assert.False(loaded.NewUser);
             Assert.True(loaded.NextCaltevanNote < DateTime.Now);
             Assert.Contains("2-2-6033", releaseNotes);
-            // Only the step of the build that saved it (this one) runs again on a new configuration.
+            // A configuration saved by this build has had every step.
             var fresh = new Config { AutomaticBackupWindowsKeep = 7 };
-            Assert.Equal(1, ConfigMigrations.Apply(fresh));
+            Assert.Equal(0, ConfigMigrations.Apply(fresh));
             Assert.True(fresh.NewUser);
             Assert.Equal(7, fresh.AutomaticBackupWindowsKeep);
         }
