@@ -183,7 +183,7 @@ namespace Quasavex
                         }
                         break;
                     case ProxyMode.None:
-                        System.Net.GlobalProxySelection.Select = null;
+                        System.Net.GlobalProxySelection.Select = System.Net.GlobalProxySelection.GetEmptyWebProxy();
                         break;
                     default:
                         System.Net.GlobalProxySelection.Select = System.Net.GlobalProxySelection.GetEmptyWebProxy();
