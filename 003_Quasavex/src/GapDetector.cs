@@ -55,14 +55,14 @@ namespace Quasavex
             {
                 startingEnding.Checked = true;
                 // Only the time of day is used; the date is just a base for the picker.
-                starting.Value = DateTime.Parse("Jan 1, 2000").Add(Core.Config.GapDetectorStarting);
-                ending.Value = DateTime.Parse("Jan 1, 2000").Add(Core.Config.GapDetectorEnding);
+                starting.Value = new DateTime(2000, 1, 1).Add(Core.Config.GapDetectorStarting);
+                ending.Value = new DateTime(2000, 1, 1).Add(Core.Config.GapDetectorEnding);
             }
             else
             {
                 startingEnding.Checked = false;
-                starting.Value = DateTime.Parse("Jan 1, 2000").Add(TimeSpan.FromHours(9));
-                ending.Value = DateTime.Parse("Jan 1, 2000").Add(TimeSpan.FromHours(17));
+                starting.Value = new DateTime(2000, 1, 1).Add(TimeSpan.FromHours(9));
+                ending.Value = new DateTime(2000, 1, 1).Add(TimeSpan.FromHours(17));
             }
             if (lessThan.Checked)
                 Core.Config.GapDetectorLessThan = new TimeSpan((int)lessThanHours.Value / 24, (int)lessThanHours.Value % 24, (int)lessThanMins.Value, (int)lessThanSecs.Value);
@@ -227,14 +227,14 @@ namespace Quasavex
             if ((Core.Config.GapDetectorStarting != TimeSpan.Zero) || (Core.Config.GapDetectorEnding != TimeSpan.Zero))
             {
                 startingEnding.Checked = true;
-                starting.Value = DateTime.Parse("Jan 1, 2000").Add(Core.Config.GapDetectorStarting);
-                ending.Value = DateTime.Parse("Jan 1, 2000").Add(Core.Config.GapDetectorEnding);
+                starting.Value = new DateTime(2000, 1, 1).Add(Core.Config.GapDetectorStarting);
+                ending.Value = new DateTime(2000, 1, 1).Add(Core.Config.GapDetectorEnding);
             }
             else
             {
                 startingEnding.Checked = false;
-                starting.Value = DateTime.Parse("Jan 1, 2000").Add(TimeSpan.FromHours(9));
-                ending.Value = DateTime.Parse("Jan 1, 2000").Add(TimeSpan.FromHours(17));
+                starting.Value = new DateTime(2000, 1, 1).Add(TimeSpan.FromHours(9));
+                ending.Value = new DateTime(2000, 1, 1).Add(TimeSpan.FromHours(17));
             }
             if (lessThan.Checked = Core.Config.GapDetectorLessThan.HasValue)
             {

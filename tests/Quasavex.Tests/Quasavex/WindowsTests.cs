@@ -139,7 +139,13 @@ namespace Quasavex.Tests
             Segment(Coding, Monday.AddHours(9), Monday.AddHours(10));
             Core.Config.GapDetectorStarting = TimeSpan.FromHours(8);
             Core.Config.GapDetectorEnding = TimeSpan.FromHours(18);
-            var gaps = FindGaps().Select(g => g.StartTime.ToString("ddd HH:mm") + "-" + g.EndTime.ToString("ddd HH:mm")).ToArray();
+            // The window opens the same under a culture that reads no English dates.
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ar-SA");
+            List<Time> found;
+            try { found = FindGaps(); }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+            var gaps = found.Select(g => g.StartTime.ToString("ddd HH:mm") + "-" + g.EndTime.ToString("ddd HH:mm")).ToArray();
             Assert.Equal(new[] { "Fri 08:00-Fri 09:00", "Fri 10:00-Fri 16:00", "Fri 17:00-Fri 18:00", "Mon 08:00-Mon 09:00", "Mon 10:00-Mon 18:00" }, gaps);
         }
 
