@@ -26,7 +26,7 @@ namespace Quasavex {
             textBox.KeyDown += new KeyEventHandler(textBox_KeyEvent);
             textBox.KeyUp += new KeyEventHandler(textBox_KeyEvent);
             textBox.Leave += new EventHandler(textBox_Leave);
-            textBox.HandleDestroyed += new EventHandler(textBox_HandleDestroyed);
+            textBox.Disposed += new EventHandler(textBox_HandleDestroyed);
             textBox.TextChanged += new EventHandler(textBox_TextChanged);
             textBox.Validating += new System.ComponentModel.CancelEventHandler(textBox_Validating);
             lock (defaultValues) {
@@ -77,8 +77,8 @@ namespace Quasavex {
             bool allowDecimals = false;
             bool allowNegatives = false;
             lock (allowDecimalsSettings) {
-                // The cast throws if the box was never registered or its handle was already
-                // destroyed.
+                // The cast throws if the box was never registered or it was already
+                // disposed.
                 allowDecimals = (bool)allowDecimalsSettings[textBox];
             }
             lock (allowNegativesSettings) {
@@ -114,8 +114,7 @@ namespace Quasavex {
                     // Allow them -
                     break;
                 default:
-                    // Decimal keys pass here and are judged by the period check below; a comma key
-                    // for comma cultures has no later check, so it stays allowed.
+                    // Decimal keys pass here and are judged by the separator check below.
                     if (DecimalKeys.Contains(e.KeyCode)) {
                         // Do nothing, these will be handled below
                     }
@@ -137,10 +136,9 @@ namespace Quasavex {
             }
             // A decimal point is only allowed if decimals are enabled
             // and one doesn't already exist in the text.
-            if (e.KeyCode == Keys.Decimal || e.KeyCode == Keys.OemPeriod) {
-                // Checks only for a literal period, so with a comma separator a second comma is
-                // not blocked here.
-                if (!allowDecimals || textBox.Text.Contains(".")) {
+            if (DecimalKeys.Contains(e.KeyCode)) {
+                // Checks for the separator character that the pressed key types.
+                if (!allowDecimals || textBox.Text.Contains(e.KeyCode == Keys.Oemcomma ? "," : ".")) {
                     allow = false;
                 }
             }
@@ -175,12 +173,12 @@ namespace Quasavex {
         private static void textBox_TextChanged(object sender, EventArgs e) {
             TextBox textBox = (TextBox)sender;
             string txt = textBox.Text.Trim();
-            // Empty text is left alone while typing so the user can clear the box; Leave restores
-            // it later.
-            if (txt == "") return;
+            // Empty or partial text ("-", ".", "-.") is left alone while typing so the user can
+            // clear the box or start a number; Leave restores it later.
+            if (txt.Replace("-", "").Replace(".", "") == "") return;
             double d;
-            // Parsing uses the current culture, so a partial entry like "-" fails and is
-            // immediately replaced by the default.
+            // Parsing uses the current culture; other unparsable text is immediately replaced by
+            // the default.
             if (!double.TryParse(txt, out d)) {
                 lock (defaultValues) {
                     textBox.Text = (string)defaultValues[textBox];
