@@ -171,11 +171,13 @@ namespace Quasavex
             foreach (Task t in SelectedTasks)
             {
                 Profile key = t.GetProfile();
+                if (key == null)
+                    continue;
                 try
                 {
                     // The first task for a profile throws KeyNotFoundException, and the handler
-                    // creates its list. A task with a null profile makes the indexer throw
-                    // ArgumentNullException, which is not caught.
+                    // creates its list. A task with a null profile is skipped above, since a
+                    // dictionary key cannot be null.
                     dict[key].Add(t);
                 }
                 catch (KeyNotFoundException)
