@@ -574,7 +574,7 @@ namespace Quasavex {
 				// become extra names.
 				var droppedTaskNames = ((String)e.Data.GetData(DataFormats.Text)).Trim();
 				foreach (var taskName in droppedTaskNames.Split('\n')) {
-					var newTask = CreateTask(taskName);
+					var newTask = CreateTask(taskName.TrimEnd('\r'));
 					if (newTask != null)
 						createdTasks.Add(newTask);
 				}
@@ -615,6 +615,9 @@ namespace Quasavex {
 			Core.BackgroundFocusMonitor.AutoPilotEngaged -= BackgroundFocusMonitor_AutoPilotEngaged;
 			Core.BackgroundFocusMonitor.AutoPilotDisengaged -= BackgroundFocusMonitor_AutoPilotDisengaged;
 			Task.FieldChanged -= Task_FieldChanged;
+			Core.BackgroundFocusMonitor.FocusChanged -= BackgroundFocusMonitor_FocusChanged;
+			Core.BackgroundFullScreenMonitor.FullScreenEnter -= BackgroundFullScreenMonitor_FullScreenEnter;
+			Core.BackgroundFullScreenMonitor.FullScreenExit -= BackgroundFullScreenMonitor_FullScreenExit;
 		}
 
 		void Stopwatch_MouseDown(object sender, MouseEventArgs e) {
