@@ -305,7 +305,7 @@ namespace Quasavex
 				System.Drawing.SizeF size = e.Graphics.MeasureString(subItem.Text, subItem.Font);
 				// Shortens the text one character at a time until it plus "..." fits the column
 				// less 6 pixels of padding; the first column also gives up 15 pixels to the icon.
-				while (size.Width > header.Width - 6 - (header.Index == 0 ? 15 : 0))
+				while (length > 0 && size.Width > header.Width - 6 - (header.Index == 0 ? 15 : 0))
 					size = e.Graphics.MeasureString(subItem.Text.Substring(0, --length) + "...", subItem.Font);
 				// Columns after the first are right-aligned within their header width; the first
 				// starts 15 pixels in, past the icon.
