@@ -114,6 +114,7 @@ namespace Quasavex
                     TransferConfigurationOnRemovableDriveToThisComputer(configFileInfos[0].FullName);
             }
             catch (Exception x) { FatalErrorDialog.ShowDialog(x); }
+            finally { ProcessDialog.CloseWindow(); }
         }
 
         /// <summary>
