@@ -268,10 +268,9 @@ namespace Quasavex
                 taskName.Font = new Font(search.Font, FontStyle.Italic);
             }
             catch (NullReferenceException) { }
-            // The first check guards against a null Timing, but the lines after it, including the
-            // event subscriptions, dereference Core.Timing directly and throw if it is null.
+            // Timing may be null; the checks and the event subscriptions below allow for that.
             timingStart.Checked = (Core.Timing != null && Core.Timing.IsTiming);
-            startTimingToolStripMenuItem.Checked = Core.Timing.IsTiming;
+            startTimingToolStripMenuItem.Checked = (Core.Timing != null && Core.Timing.IsTiming);
 
             autoPilot.Checked = Core.BackgroundFocusMonitor != null && Core.BackgroundFocusMonitor.AutoPilotActive;
             autoPilotToolStripMenuItem.Checked = Core.BackgroundFocusMonitor != null && Core.BackgroundFocusMonitor.AutoPilotActive;
@@ -281,17 +280,23 @@ namespace Quasavex
             AwayDialog.TimeCreated += new AwayDialog.TimeCreatedEventHandler(AwayDialog_TimeCreated);
             AwayDialog.TimeModified += new AwayDialog.TimeModifiedEventHandler(AwayDialog_TimeModified);
 
-            // BackgroundFocusMonitor is dereferenced here without the null check used just above.
-            Core.BackgroundFocusMonitor.AutoPilotDisengaged += new BackgroundFocusMonitor.AutoPilotDisengagedEventHandler(BackgroundFocusMonitor_AutoPilotDisengaged);
-            Core.BackgroundFocusMonitor.AutoPilotEngaged += new BackgroundFocusMonitor.AutoPilotEngagedEventHandler(BackgroundFocusMonitor_AutoPilotEngaged);
-            Core.BackgroundFocusMonitor.AutoPilotTaskCreated += new BackgroundFocusMonitor.AutoPilotTaskCreatedEventHandler(BackgroundFocusMonitor_AutoPilotTaskCreated);
+            // BackgroundFocusMonitor may be null, as allowed just above.
+            if (Core.BackgroundFocusMonitor != null)
+            {
+                Core.BackgroundFocusMonitor.AutoPilotDisengaged += new BackgroundFocusMonitor.AutoPilotDisengagedEventHandler(BackgroundFocusMonitor_AutoPilotDisengaged);
+                Core.BackgroundFocusMonitor.AutoPilotEngaged += new BackgroundFocusMonitor.AutoPilotEngagedEventHandler(BackgroundFocusMonitor_AutoPilotEngaged);
+                Core.BackgroundFocusMonitor.AutoPilotTaskCreated += new BackgroundFocusMonitor.AutoPilotTaskCreatedEventHandler(BackgroundFocusMonitor_AutoPilotTaskCreated);
+            }
 
             Stopwatch.TaskCreated += new Stopwatch.TaskCreatedEventHandler(Stopwatch_TaskCreated);
-            Core.Timing.Start += new Timing.StartEventHandler(Timing_Start);
-            Core.Timing.Stop += new Timing.StopEventHandler(Timing_Stop);
-            Core.Timing.Tick += new Timing.TickEventHandler(Timing_Tick);
-            Core.Timing.TimeCreated += new Timing.TimeCreatedEventHandler(Timing_TimeCreated);
-            Core.Timing.TimeDeleted += new Timing.TimeDeletedEventHandler(Timing_TimeDeleted);
+            if (Core.Timing != null)
+            {
+                Core.Timing.Start += new Timing.StartEventHandler(Timing_Start);
+                Core.Timing.Stop += new Timing.StopEventHandler(Timing_Stop);
+                Core.Timing.Tick += new Timing.TickEventHandler(Timing_Tick);
+                Core.Timing.TimeCreated += new Timing.TimeCreatedEventHandler(Timing_TimeCreated);
+                Core.Timing.TimeDeleted += new Timing.TimeDeletedEventHandler(Timing_TimeDeleted);
+            }
 
             ApplyOptions();
 
