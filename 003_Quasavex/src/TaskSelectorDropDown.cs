@@ -254,7 +254,7 @@ namespace Quasavex
             // group column, compared trimmed and lower-cased: "when due" built earlier still
             // matches a GroupColumn of " When Due ". If they differ, GroupTasks rebuilds the group
             // set, sets LastGroupsMade and calls back in here.
-            if (((this.LastGroupsMade == null) && (toGroupBy == null)) || (((this.LastGroupsMade != null) && (toGroupBy != null)) && (this.LastGroupsMade.Trim().ToLower() == toGroupBy.Trim().ToLower())))
+            if (((this.LastGroupsMade == null) && string.IsNullOrEmpty(toGroupBy)) || (((this.LastGroupsMade != null) && (toGroupBy != null)) && (this.LastGroupsMade.Trim().ToLower() == toGroupBy.Trim().ToLower())))
             {
                 int dayOffset;
                 DateTime time;
