@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Collections.Generic;
 using System.Text;
 using System.Collections;
+using System.Globalization;
 
 namespace Quasavex
 {
@@ -145,7 +146,7 @@ namespace Quasavex
                     {
                         // Numerical results should not be encased in double quotes since they
                         // will be treated as strings when you do numeric operators on them.
-                        values.Add(item.ToString());
+                        values.Add(Convert.ToString(item, CultureInfo.InvariantCulture));
                     }
                     else
                     {
