@@ -22,7 +22,7 @@ namespace Quasavex
             // the same column as the active profile's, compared ignoring case and surrounding
             // spaces, or when neither has a column. Otherwise GroupTasks rebuilds everything for
             // the new column.
-            if ((LastGroupsMade == null && groupColumn == null) || (LastGroupsMade != null && groupColumn != null && LastGroupsMade.Trim().ToLower() == groupColumn.Trim().ToLower()))
+            if ((LastGroupsMade == null && string.IsNullOrEmpty(groupColumn)) || (LastGroupsMade != null && groupColumn != null && LastGroupsMade.Trim().ToLower() == groupColumn.Trim().ToLower()))
             {
                 // Holds GroupingOperation for the whole pass, so any other code path that locks it
                 // cannot run until this returns. The DoEvents calls below can still run UI

@@ -309,6 +309,11 @@ namespace Quasavex.Tests
             Assert.Equal("Client", Work.GroupColumn);
             Assert.Equal("Client: Acme", TaskItem(Coding).Group.Header);
             Assert.Equal("Client: Globex", TaskItem(Meeting).Group.Header);
+            // A group column stored empty lists the tasks ungrouped.
+            Work.GroupColumn = "";
+            typeof(TaskList).GetField("ProfileDirty", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(List, true);
+            Call("SetProfile", Work);
+            Assert.Null(TaskItem(Coding).Group);
         }
 
         [Fact]
