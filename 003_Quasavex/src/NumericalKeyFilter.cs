@@ -26,7 +26,7 @@ namespace Quasavex {
             textBox.KeyDown += new KeyEventHandler(textBox_KeyEvent);
             textBox.KeyUp += new KeyEventHandler(textBox_KeyEvent);
             textBox.Leave += new EventHandler(textBox_Leave);
-            textBox.Disposed += new EventHandler(textBox_HandleDestroyed);
+            textBox.Disposed += new EventHandler(textBox_Disposed);
             textBox.TextChanged += new EventHandler(textBox_TextChanged);
             textBox.Validating += new System.ComponentModel.CancelEventHandler(textBox_Validating);
             lock (defaultValues) {
@@ -43,10 +43,10 @@ namespace Quasavex {
         }
 
         /// <summary>
-        /// Removing the entries here keeps the static tables from holding destroyed boxes alive.
+        /// Removing the entries here keeps the static tables from holding disposed boxes alive.
         /// Handlers are not detached.
         /// </summary>
-        private static void textBox_HandleDestroyed(object sender, EventArgs e) {
+        private static void textBox_Disposed(object sender, EventArgs e) {
             TextBox textBox = (TextBox)sender;
             lock (defaultValues) {
                 defaultValues.Remove(textBox);
