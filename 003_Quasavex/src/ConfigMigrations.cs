@@ -15,7 +15,7 @@ namespace Quasavex
         public static int Apply(Config config)
         {
             // For callers that do not need the release-notes link. The link is discarded.
-            var u = (string)null;
+            string u = null;
             return Apply(config, ref u);
         }
 
