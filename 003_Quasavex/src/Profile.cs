@@ -1070,12 +1070,12 @@ namespace Quasavex
                 return;
             var svc = new ServiceClient<ISynchronization>(TaskForceUrl.UnixCombinePath("API/Synchronization.aspx"));
             var customFields = new List<Caltevan.Client.Synchronization.CustomField>();
+            var sentCustomFields = new List<CustomField>();
             foreach (var customField in CustomFields.Where(cf => cf.TaskForceId.HasValue && cf.IsDifferentFromTaskForce))
             {
-                // The Task Force snapshot is reset before the request is sent, so a failed request
-                // leaves the field marked as matching the server even though the change never
-                // arrived.
-                customField.ResetTaskForceValues();
+                // The Task Force snapshot is reset only once the request is accepted, so a failed
+                // request leaves the field to be sent again.
+                sentCustomFields.Add(customField);
                 customFields.Add(new Caltevan.Client.Synchronization.CustomField()
                 {
                     Deleted = false,
@@ -1104,6 +1104,8 @@ namespace Quasavex
                         error = "Could not send updates for " + Name + ": Task Force denied the request; check your account, user, and client access grant status";
                         return;
                     }
+                    foreach (var sentCustomField in sentCustomFields)
+                        sentCustomField.ResetTaskForceValues();
                     if (result.Length > 0)
                     {
                         changesMade = true;
@@ -1121,6 +1123,8 @@ namespace Quasavex
                                          select cf.Name).ToArray();
             var tasks = new List<Caltevan.Client.Synchronization.Task>();
             var times = new List<Caltevan.Client.Synchronization.Time>();
+            var sentTasks = new List<Task>();
+            var sentTimes = new List<TaskTimePair>();
             // The profile-level check covers both the task's own fields and any of its time
             // segments, so a task whose only edits are in its time still reaches the time loop
             // below.
@@ -1150,16 +1154,15 @@ namespace Quasavex
                         });
                     }
                     tfTask.CustomValues = customValues.ToArray();
-                    // The task's snapshot is reset before sending, so a failed UpdateTasks call
-                    // loses the record that this task differed.
-                    task.ResetTaskForceValues(knownCustomFieldNames);
+                    // The task's snapshot is reset once UpdateTasks is accepted, so after a failed
+                    // call the task is still seen as changed.
+                    sentTasks.Add(task);
                     tasks.Add(tfTask);
                 }
                 foreach (var time in task.Time.Where(t => t.TaskForceId.HasValue && t.IsDifferentFromTaskForce(task.TaskForceId)))
                 {
-                    // The time's snapshot is also reset ahead of the call, so on failure the time
-                    // segment is no longer seen as changed.
-                    time.ResetTaskForceValues(task.TaskForceId);
+                    // The time's snapshot is also reset once UpdateTimes is accepted.
+                    sentTimes.Add(new TaskTimePair { Task = task, Time = time });
                     times.Add(new Caltevan.Client.Synchronization.Time()
                     {
                         Deleted = false,
@@ -1167,7 +1170,7 @@ namespace Quasavex
                         Id = time.TaskForceId.Value,
                         Notes = time.Notes,
                         Start = TimeTranslation.GetDateTimeString(time.StartTime),
-                        TaskId = time.TaskForceTaskId.Value
+                        TaskId = task.TaskForceId.Value
                     });
                 }
             }
@@ -1177,9 +1180,8 @@ namespace Quasavex
                     Id = id,
                     Deleted = true
                 });
-            // The deleted-task ids are cleared before UpdateTasks is called, so if that call
-            // throws or is denied the pending deletions are lost and never resent.
-            DeletedTaskForceTasks.Clear();
+            // The deleted-task ids are cleared once UpdateTasks is accepted, so if that call
+            // throws or is denied the pending deletions are sent again.
             foreach (var id in DeletedTaskForceTimes)
                 times.Add(new Caltevan.Client.Synchronization.Time()
                 {
@@ -1188,9 +1190,7 @@ namespace Quasavex
                     Start = null,
                     End = null
                 });
-            // The same holds for deleted time ids: they are cleared before UpdateTimes runs,
-            // whether or not the server accepts them.
-            DeletedTaskForceTimes.Clear();
+            // The same holds for deleted time ids and UpdateTimes.
             if (tasks.Count > 0)
                 try
                 {
@@ -1200,6 +1200,9 @@ namespace Quasavex
                         error = "Could not send updates for " + Name + ": Task Force denied the request; check your account, user, and client access grant status";
                         return;
                     }
+                    foreach (var sentTask in sentTasks)
+                        sentTask.ResetTaskForceValues(knownCustomFieldNames);
+                    DeletedTaskForceTasks.Clear();
                     if (result.Length > 0)
                     {
                         changesMade = true;
@@ -1221,6 +1224,9 @@ namespace Quasavex
                         error = "Could not send updates for " + Name + ": Task Force denied the request; check your account, user, and client access grant status";
                         return;
                     }
+                    foreach (var sentTime in sentTimes)
+                        sentTime.Time.ResetTaskForceValues(sentTime.Task.TaskForceId);
+                    DeletedTaskForceTimes.Clear();
                     if (result.Length > 0)
                     {
                         changesMade = true;

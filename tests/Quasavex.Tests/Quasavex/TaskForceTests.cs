@@ -124,11 +124,27 @@ namespace Quasavex.Tests
             bob.GetTaskForceUpdates(out _, out _);
             Assert.Equal("Write final report", bob.Tasks.Single().Name);
             Assert.Empty(bob.Tasks.Single().Time);
+            // Changes and deletions sent while the service cannot be reached are sent again.
+            var other = new Task { Name = "Plan" };
+            other.Time.Add(new Time { StartTime = new DateTime(2024, 3, 5, 9, 0, 0), EndTime = new DateTime(2024, 3, 5, 10, 0, 0) });
+            alice.Tasks.Add(other);
+            alice.SubmitTasksToTaskForce(out _, new[] { other });
+            alice.SubmitTimesToTaskForce(out _, new[] { new TaskTimePair { Task = other, Time = other.Time[0] } });
+            bob.GetTaskForceUpdates(out _, out _);
             alice.DeletedTaskForceTasks.Add(task.TaskForceId.Value);
             alice.Tasks.Remove(task);
+            alice.DeletedTaskForceTimes.Add(other.Time[0].TaskForceId.Value);
+            other.Time.Clear();
+            other.Notes = "Agenda";
+            var url = alice.TaskForceUrl;
+            alice.TaskForceUrl = "http://127.0.0.1:" + FreePort() + "/";
+            alice.UpdateTaskForce(out error, out _);
+            Assert.NotNull(error);
+            alice.TaskForceUrl = url;
             alice.UpdateTaskForce(out _, out _);
             bob.GetTaskForceUpdates(out _, out _);
-            Assert.Empty(bob.Tasks);
+            Assert.Equal("Agenda", bob.Tasks.Single().Notes);
+            Assert.Empty(bob.Tasks.Single().Time);
         }
 
         [Fact]
