@@ -354,7 +354,7 @@ namespace Quasavex
                         ListViewItem timeItem = new ListViewItem(new string[] { task.Name.Trim(), start, duration });
                         timeItem.Tag = new TaskTimePair { Task = task, Time = time };
                         timeItem.ImageKey = "Time";
-                        if (Core.Timing.IsTiming && Core.Timing.Time == time)
+                        if (Core.Timing != null && Core.Timing.IsTiming && Core.Timing.Time == time)
                             timeItem.ForeColor = SystemColors.Highlight;
                         timeItems.Add(timeItem);
                     }
